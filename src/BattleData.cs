@@ -1,0 +1,6 @@
+/// <summary>
+/// Concrete battle data type with no extra members.
+/// </summary>
+public class BattleData : AbstraceBattleData   {
+
+}

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 方塊替代魚 + 1分
+/// </summary>
+public class IceFourSidePlusOnePlank : IcePlank
+{
+    /// <summary>
+    /// 搜尋受影響的方塊
+    /// </summary>
+    /// <returns></returns>
+    public override List<AbstractTile> SearchEffectTiles()
+    {
+        // Four side cells, up to four; cells past the edge are not in the list.
+        List<AbstractTile> _EffectTiles = new List<AbstractTile>();
+        _EffectTiles.AddRange(CommonFunction.CommonSearchFourSide(MapTiles, AimSelectTile));
+        return _EffectTiles;
+    }
+
+    /// <summary>
+    /// 執行木板效果
+    /// </summary>
+    public override void ExcutePlankEffect()
+    {
+        SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice");
+
+        base.ExcutePlankEffect();
+
+        // Always -1; the distance is never read in this plank.
+        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        ushort _ParticleNumber = 0;
+        for (int i = 0; i < EffectTiles.Count; i++)
+        {
+            AbstractTile ResultTile = EffectTiles[i];
+            if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
+            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            if (ResultTile is NormalTile)
+            {
+                ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(
+                    MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
+                ResultTile.SetTileActive(false);
+                // Particles 2 and 1 and a score of +1 match the other +1 planks.
+                _ParticleNumber = 2;
+            }
+            else if (ResultTile is IceTile)
+            {
+                ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(
+                    MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
+                _ParticleNumber = 1;
+            }
+            else if (ResultTile is FishTile) _ParticleNumber = 2;
+            else if (ResultTile is IceFishTile) _ParticleNumber = 1;
+
+            FXMotion _RtnParticle = ParticlePool.Inst
+                .LoadParticle(_ParticleNumber);
+            if (_RtnParticle != null)
+                _RtnParticle.PlayNormal(ResultTile.transform.position);
+            // Each side cell gains 1 point, at most 4.
+            ResultTile.AddScore(1);
+            ResultTile.ReviewUI();
+
+            ResultTile.SetTileActive(true);
+        }
+    }
+
+    /// <summary>
+    /// 圖片名稱
+    /// </summary>
+    /// <returns></returns>
+    public override string TakePlankIconString()
+    {
+        return "plank_07";
+    }
+}

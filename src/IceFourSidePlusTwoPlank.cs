@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 四邊 方塊代替魚+2
+/// </summary>
+public class IceFourSidePlusTwoPlank : IcePlank
+{
+    /// <summary>
+    /// 搜尋受影響的方塊
+    /// </summary>
+    /// <returns></returns>
+    public override List<AbstractTile> SearchEffectTiles()
+    {
+        // Same four sides as the +1 version; here each cell scores 2.
+        List<AbstractTile> _EffectTiles = new List<AbstractTile>();
+        _EffectTiles.AddRange(CommonFunction.CommonSearchFourSide(MapTiles, AimSelectTile));
+        return _EffectTiles;
+    }
+
+    /// <summary>
+    /// 執行木板效果
+    /// </summary>
+    public override void ExcutePlankEffect()
+    {
+        SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice");
+
+        base.ExcutePlankEffect();
+
+        // Always -1, so the distance is never used.
+        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        ushort _ParticleNumber = 0;
+        for (int i = 0; i < EffectTiles.Count; i++)
+        {
+            AbstractTile ResultTile = EffectTiles[i];
+            if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
+            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            if (ResultTile is NormalTile)
+            {
+                ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(
+                    MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
+                ResultTile.SetTileActive(false);
+                // The +2 planks use particles 4 and 3.
+                _ParticleNumber = 4;
+            }
+            else if (ResultTile is IceTile)
+            {
+                ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(
+                    MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
+                _ParticleNumber = 3;
+            }
+            else if (ResultTile is FishTile) _ParticleNumber = 4;
+            else if (ResultTile is IceFishTile) _ParticleNumber = 3;
+
+            FXMotion _RtnParticle = ParticlePool.Inst
+                .LoadParticle(_ParticleNumber);
+            if (_RtnParticle != null)
+                _RtnParticle.PlayNormal(ResultTile.transform.position);
+            // Each side cell gains 2 points, at most 8.
+            ResultTile.AddScore(2);
+            ResultTile.ReviewUI();
+
+            ResultTile.SetTileActive(true);
+        }
+    }
+
+    /// <summary>
+    /// 圖片名稱
+    /// </summary>
+    /// <returns></returns>
+    public override string TakePlankIconString()
+    {
+        return "plank_12";
+    }
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections.Generic;
+using DG.Tweening;
+
+/// <summary>
+/// Plank that freezes the aimed tile, then turns the tile on its right and that tile's up and down
+/// neighbours into fish, worth 2 points each.
+/// </summary>
+public class IceRightSidePlusTwoPlank : IcePlank
+{
+    public override List<AbstractTile> SearchEffectTiles()
+    {
+        List<AbstractTile> SearchReult = new List<AbstractTile>();
+
+        // If there is no right tile the list stays empty, so only the aimed tile's own freeze
+        // effect runs.
+        AbstractTile RightTile = CommonFunction.FindRightTile(MapTiles, AimSelectTile);
+
+        if (RightTile != null)
+        {
+            SearchReult.Add(RightTile);
+            SearchReult.AddRange(CommonFunction.FindUpAndDown(MapTiles, RightTile));
+        }
+
+        return SearchReult;
+    }
+	public override void ExcutePlankEffect()
+    {
+        SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice");
+		base.ExcutePlankEffect();
+		
+		int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
+		
+	    //FX1 Process
+        ushort FxID = (ushort)0;
+		for (int i = 0; i < EffectTiles.Count; i++)
+        {
+            AbstractTile ResultTile = EffectTiles[i];
+
+            // The aimed tile is not in this search list, so OriginTileIndex is -1; the check still
+            // guards against a subclass that adds it.
+            if ((ResultTile is GarbageTile) || (ResultTile == AimSelectTile))
+            continue;
+
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
+
+            if (ResultTile is NormalTile)
+            {
+                // The replaced tile is reassigned, so the particle, score and UI calls below act
+                // on the new fish tile.
+                ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
+                ResultTile.SetTileActive(false);
+
+                FxID = (ushort)4;
+            }
+            else if (ResultTile is IceTile)
+            {
+                ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
+
+                FxID = (ushort)3;
+            }
+            else if (ResultTile is FishTile)
+            {
+                FxID = (ushort)4;
+            }
+            else if (ResultTile is IceFishTile)
+            {
+                FxID = (ushort)3;
+            }
+
+            // FxID keeps the value from the previous pass if a tile matches none of the four
+            // types.
+            FXMotion CurrentFXMotion = ParticlePool.Inst.LoadParticle(FxID);
+            if (CurrentFXMotion != null)
+                CurrentFXMotion.PlayNormal(ResultTile.transform.position);
+
+            ResultTile.AddScore(2);
+            ResultTile.ReviewUI();
+
+            ResultTile.SetTileActive(true);
+        }
+    }
+
+    public override string TakePlankIconString()
+    {
+        return "plank_14";
+    }
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// @相同 Observe 到魚 @分數-1 位元=0 > 變NormalTile
+/// </summary>
+public class RogueSeal : AbstractEnemy
+{
+	public override void InitCountdownRound ()
+	{
+		this.CountdownRound = UnityEngine.Random.Range(4, 7);
+	}
+	
+	public override void InitAppearRound()
+	{
+		this.AppearRound = 7;
+	}
+	
+	public override int TakeCountdownRound ()
+	{
+		return this.CountdownRound;
+	}
+	
+	public override void ExcuteAttack(List<List<AbstractTile>> Tiles)
+	{
+		int btm_Index = BattleMain.Inst.EnemyCollection.IndexOf(this);
+		List<AbstractTile> Fishs = new List<AbstractTile>();
+		
+		for(int ii = 0; ii < Tiles[btm_Index].Count; ++ii)
+		{
+			if (Tiles[btm_Index][ii] is FishTile || Tiles[btm_Index][ii] is IceFishTile)
+			{
+				Fishs.Add(Tiles[btm_Index][ii]);
+			}
+		}
+		
+		if (Fishs.Count > 0)
+		{
+			SoundManager.Inst.PlaySFX("Sound/SFX/sfx_hunter3");
+
+            FXMotion rkonNowobj = ParticlePool.Inst.LoadParticle((ushort)22);
+            if (rkonNowobj != null)
+            {
+                rkonNowobj.PlayNormal(UI003_Battle.Inst.TakeMonsterPos(btm_Index));
+            }
+
+			for(int ii = 0; ii < Fishs.Count; ++ii)
+			{
+				AbstractTile wAbstractTile = Fishs[ii];
+				
+				CorutineInstance.Inst.TimeWaitEventStart(1.0f ,
+				                                         delegate(AbstractTile Tile) 
+				                                         {
+					Tile.MinusScore(1);
+					
+					if (Tile.TakeScore() <= 0 && Tile is FishTile)
+					{
+						Tile = CommonFunction.CommonReplaceTile<AbstractTile, NormalTile>(Tiles, Tile, Tile, Tile as NormalTile);
+					}
+                    else if ( Tile.TakeScore()<=0 && Tile is IceFishTile)
+					{
+						Tile = CommonFunction.CommonReplaceTile<AbstractTile, IceTile>(Tiles, Tile, Tile, Tile as IceTile);
+					}
+					
+					Tile.ReviewUI();
+				}, wAbstractTile);
+			}
+
+            CorutineInstance.Inst.TimeWaitEventStart(null, 1.5f, () => {
+				BattleMain.Inst.Stage.Scoring(true);
+			});
+			
+			this.EnemyDisAppear();
+		}
+		else
+		{
+			BattleMain.Inst.Stage.Scoring(true);
+			
+			this.EnemyDisAppear();
+		}
+	}
+
+    public override string TakeIconString()
+    {
+        return "icon_10";
+    }
+}
