@@ -17,6 +17,10 @@ public class ResourceLoader
     /// FTP HEAD
     /// </summary>
     public const string FTP_HEAD = "http";
+    /// <summary>
+    /// File host address (host[:port]) of filehostlist.xml and update_info.xml
+    /// </summary>
+    public static string FileHostAddress = "203.0.113.10";
     #region Locals
 
     /// <summary>
@@ -131,7 +135,7 @@ public class ResourceLoader
     {
         #region FTP清單
 
-        string path = "http://203.0.113.10/chess/filehostlist.xml";
+        string path = "http://" + FileHostAddress + "/chess/filehostlist.xml";
 
         string text = string.Empty;
 
@@ -152,7 +156,7 @@ public class ResourceLoader
         #endregion
 
         #region 最新更新版本狀態檔
-        string path_info = "http://203.0.113.10/chess/update_info.xml";
+        string path_info = "http://" + FileHostAddress + "/chess/update_info.xml";
         const string info_FileName = "update_info.xml";
 
         string text2 = string.Empty;
@@ -218,12 +222,12 @@ public class ResourceLoader
                     {
                         #region 檢查檔案是否遺失,是:加入 DataList ,否:使用舊檔 DataTableManager.Instance.LoadIntoTable
                         StreamReader fileTxtReader = null;
-                        string filePath = Application.persistentDataPath + "/" + UpdateInfoList.Datas[ie].FileName + ".json";
+                        string filePath = Application.persistentDataPath + "/" + RestructuringFileName(UpdateInfoList.Datas[ie].FileName) + ".json";
                         if (IsInsideFolder(Application.persistentDataPath, filePath) && File.Exists(filePath))   // Local Data File exist. Load to DataTable
                         {
                             fileTxtReader = new StreamReader(filePath);
                             string allText = fileTxtReader.ReadToEnd();
-                            DataTableManager.Instance.LoadIntoTable(EnumClassValue.GetEnumDataTables(UpdateInfoList.Datas[ie].FileName), allText);
+                            DataTableManager.Instance.LoadIntoTable(EnumClassValue.GetEnumDataTables(RestructuringFileName(UpdateInfoList.Datas[ie].FileName)), allText);
                         }
                         else                                                                    // Local File not exist.  Add to download List
                         {

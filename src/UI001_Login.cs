@@ -191,8 +191,8 @@ public class UI001_Login : AbstractUI {
 	}
 
 	public void ClickToStart() {
-		// Starting is ignored while the game is still in the Login state.
-		if (GameMain.Inst.GameState == EnumState.enumGameState.Login) {
+		// Starting is ignored while the UI is still loading.
+		if (GameMain.Inst.GameState == EnumState.enumGameState.Init) {
 			return;
 		}
 
@@ -500,7 +500,7 @@ public class UI001_Login : AbstractUI {
 				} else if (data.Type == EnumState.enumAchievementFlag.HighLevel) {
 					BarLabel.text = GameMain.saveData.HighLevel.ToString();
 					BarFiilAmount.fillAmount = (float)GameMain.saveData.HighLevel / (float)data.Request;
-				} else if (data.Type == EnumState.enumAchievementFlag.ClearGarbageAmount) {
+				} else if (data.Type == EnumState.enumAchievementFlag.ClearGarbage) {
 					BarLabel.text = GameMain.saveData.ClearGarbageAmount.ToString();
 					BarFiilAmount.fillAmount = (float)GameMain.saveData.ClearGarbageAmount / (float)data.Request;
 				} else if (data.Type == EnumState.enumAchievementFlag.PenguinEatAmount) {
@@ -515,7 +515,7 @@ public class UI001_Login : AbstractUI {
 				} else if (data.Type == EnumState.enumAchievementFlag.ADViewAmount) {
 					BarLabel.text = GameMain.saveData.ADViewAmount.ToString();
 					BarFiilAmount.fillAmount = (float)GameMain.saveData.ADViewAmount / (float)data.Request;
-				} else if (data.Type == EnumState.enumAchievementFlag.PenguinOpen) {
+				} else if (data.Type == EnumState.enumAchievementFlag.PenguinGetAmount) {
 					// Counts the penguins that are currently open. The same count decides
 					// completion in CheckAchievementComplete.
 					int IsOpenCount = GameMain.saveData.PenguinOpenList.FindAll(x => {
@@ -580,19 +580,19 @@ public class UI001_Login : AbstractUI {
 		// nothing.
 		if (GameMain.saveData.AchievementCompleteList.Contains(data.ID) == true && GameMain.saveData.AchievementRewardState[GameMain.saveData.AchievementCompleteList.IndexOf(data.ID)] == false) {
 			SoundManager.Inst.PlaySFX("Sound/SFX/sfx_received");
-			if (data.RewardType == EnumState.enumAchievementReward.Broom) {
+			if (data.RewardType == EnumState.enumAchievementRewardFlag.Broom) {
 				UI000_Common.Inst.OpenRewardReceive("icon_02", data.RewardAmount);
 				GameMain.saveData.Broom = GameMain.saveData.Broom + data.RewardAmount;
-			} else if (data.RewardType == EnumState.enumAchievementReward.Whistle) {
+			} else if (data.RewardType == EnumState.enumAchievementRewardFlag.Whistle) {
 				UI000_Common.Inst.OpenRewardReceive("icon_01", data.RewardAmount);
 				GameMain.saveData.Whistle = GameMain.saveData.Whistle + data.RewardAmount;
-			} else if (data.RewardType == EnumState.enumAchievementReward.Fish) {
+			} else if (data.RewardType == EnumState.enumAchievementRewardFlag.DoubleFish) {
 				UI000_Common.Inst.OpenRewardReceive("icon_04", data.RewardAmount);
 				GameMain.saveData.DoubleFish = GameMain.saveData.DoubleFish + data.RewardAmount;
-			} else if (data.RewardType == EnumState.enumAchievementReward.heart) {
+			} else if (data.RewardType == EnumState.enumAchievementRewardFlag.Heart) {
 				UI000_Common.Inst.OpenRewardReceive("icon_20", data.RewardAmount);
 				GameMain.Inst.EnergyAdd(data.RewardAmount);
-			} else if (data.RewardType == EnumState.enumAchievementReward.Penguin) {
+			} else if (data.RewardType == EnumState.enumAchievementRewardFlag.Pegnuin) {
 				// RewardPrams is used as the penguin index into PenguinOpenList. It must be within
 				// the list's range.
 				GameMain.saveData.PenguinOpenList[(int)data.RewardPrams] = true;
@@ -635,7 +635,7 @@ public class UI001_Login : AbstractUI {
 			if (GameMain.saveData.HighLevel >= data.Request) {
 				return true;
 			}
-		} else if (data.Type == EnumState.enumAchievementFlag.ClearGarbageAmount) {
+		} else if (data.Type == EnumState.enumAchievementFlag.ClearGarbage) {
 			if (GameMain.saveData.ClearGarbageAmount >= data.Request) {
 				return true;
 			}
@@ -655,7 +655,7 @@ public class UI001_Login : AbstractUI {
 			if (GameMain.saveData.ADViewAmount >= data.Request) {
 				return true;
 			}
-		} else if (data.Type == EnumState.enumAchievementFlag.PenguinOpen) {
+		} else if (data.Type == EnumState.enumAchievementFlag.PenguinGetAmount) {
 			int IsOpenCount = GameMain.saveData.PenguinOpenList.FindAll(x => {
 				if (x == true) {
 					return true;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker interface; nothing calls a member through it.
+/// </summary>
+public interface ITileFactory
+{
+}

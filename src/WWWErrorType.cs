@@ -1,0 +1,6 @@
+public enum WWWErrorType
+{
+    None,
+    AccessFailed,
+    NotFound
+}

@@ -1,0 +1,34 @@
+// Stand-in for Unity's MonoBehaviour: script base with coroutines; its message methods are called by EngineLoop.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool Started;
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Coroutine coroutine = new Coroutine(this, routine);
+            EngineLoop.Coroutines.Add(coroutine);
+            coroutine.Run();
+            return coroutine;
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine coroutine in EngineLoop.Coroutines)
+            {
+                if (coroutine.Owner == this)
+                {
+                    coroutine.Done = true;
+                }
+            }
+        }
+
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
+    }
+}

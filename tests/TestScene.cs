@@ -1,0 +1,29 @@
+// Test helper: each test starts on a fresh engine and save folder, with the scene the host builds.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestScene
+{
+    public static void Start()
+    {
+        EngineLoop.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "penguin-tests", Guid.NewGuid().ToString("N"));
+        Random.InitState(7);
+        Host.BuildScene();
+    }
+
+    /// <summary>
+    /// Collects the log lines written from now on.
+    /// </summary>
+    public static List<string> CaptureLog()
+    {
+        List<string> lines = new List<string>();
+        Application.RegisterLogCallback((condition, stackTrace, type) => lines.Add(condition));
+        return lines;
+    }
+}
