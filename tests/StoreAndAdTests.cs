@@ -1,0 +1,131 @@
+// Jobs 15, 17 and 20: the store and its purchases, achievements and their rewards, rewarded ads.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+public class StoreAndAdTests
+{
+    const string Login = "UI Root/UI001_Login/";
+    const string Billboard = "UI Root/UI000_Common/Billboard/Bot/Frame/Label";
+
+    static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void StoreListsSevenProductsRefusesUnpaidAndGrantsAPaidPack()
+    {
+        TestScene.Start();
+        Assert.Null(IAPManager.Inst.onIAPInitComplete);
+        Transform grid = GameObject.Find(Login + "StoreContent/Bot/Objects/UIGrid").transform;
+
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Host.Run("UI001_Login.OpenStore");
+        Assert.Equal("No internet connection.", Text(Billboard));
+        Assert.Equal(0, grid.childCount);
+
+        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        Host.Run("UI001_Login.OpenStore");
+        Assert.True(GameObject.Find(Login + "StoreContent").activeSelf);
+        Assert.Equal(7, grid.childCount);
+        Transform heart = grid.Find(IAPManager.PRODUCT_HEART_5);
+        Assert.Equal("Heart", heart.Find("Name").GetComponent<UILabel>().text);
+        Assert.Equal("Restores energy.", heart.Find("Description").GetComponent<UILabel>().text);
+        Assert.Equal("$0.99", heart.Find("Price").GetComponent<UILabel>().text);
+        Assert.Equal("Broom", grid.GetChild(4).Find("Name").GetComponent<UILabel>().text);
+        Host.Run("UI001_Login.StoreTweenEnd");
+
+        Host.Run("UI001_Login.IAPBuy " + IAPManager.PRODUCT_BROOM_15);
+        Host.Wait(0.6f);
+        Assert.False(GameObject.Find("UI Root/UI000_Common/Preloading").activeSelf);
+        Assert.Equal(0, GameMain.saveData.Broom);
+        Assert.Equal("0", Text(Login + "Top/Broom/Label"));
+
+        try
+        {
+            FakeStore.PurchasesPay = true;
+            Host.Run("UI001_Login.IAPBuy " + IAPManager.PRODUCT_BROOM_15);
+            Host.Run("UI001_Login.IAPBuy " + IAPManager.PRODUCT_WHISTLE_6);
+        }
+        finally
+        {
+            FakeStore.PurchasesPay = false;
+        }
+        Assert.Equal("15", Text(Login + "Top/Broom/Label"));
+        Assert.Equal("6", Text(Login + "Top/Whistle/Label"));
+        PlayerSaveData saved = SaveLoadData.LoadData();
+        Assert.Equal(15, saved.Broom);
+        Assert.Equal(6, saved.Whistle);
+        Assert.Equal(0, saved.DoubleFish);
+    }
+
+    [Fact]
+    public void AchievementsRecordCompletionDrawProgressAndRewardOnce()
+    {
+        TestScene.Start();
+        GameMain.saveData.HighScore = 1200;
+        GameMain.saveData.HighLevel = 5;
+        GameMain.saveData.ClearGarbageAmount = 25;
+        GameMain.saveData.ADViewAmount = 5;
+        GameMain.Inst.EnergyMinus(7);
+        Host.Run("UI001_Login.OpenAchievement");
+
+        Assert.True(GameObject.Find(Login + "AchieveContent").activeSelf);
+        Assert.Equal(new List<ushort> { 1, 2, 7 }, SaveLoadData.LoadData().AchievementCompleteList);
+        Assert.Equal("3/9(33%)", Text(Login + "AchieveContent/Top/Count"));
+        string rows = Login + "AchieveContent/Bot/Objects/UIGrid/";
+        Assert.Equal("25", Text(rows + "3/Bar/Label"));
+        Assert.Equal(0.5f, GameObject.Find(rows + "3/Bar/Bar_Mid").GetComponent<UISprite>().fillAmount);
+        Assert.Equal("Complete", Text(rows + "1/Complete"));
+        Assert.Equal("icon_27", GameObject.Find(rows + "1/Present").GetComponent<UISprite>().spriteName);
+
+        Host.Run("UI001_Login.TakeAchievementReward " + rows + "1");
+        Host.Run("UI001_Login.TakeAchievementReward " + rows + "1");
+        Host.Run("UI001_Login.TakeAchievementReward " + rows + "3");
+        Host.Run("UI001_Login.TakeAchievementReward " + rows + "7");
+        Assert.Equal(3, GameMain.saveData.Broom);
+        Assert.Equal("3", Text(Login + "Top/Broom/Label"));
+        Assert.Equal(0, GameMain.saveData.Whistle);
+        Assert.Equal(8, GameMain.saveData.Energy);
+        Assert.Equal("icon_28", GameObject.Find(rows + "1/Present").GetComponent<UISprite>().spriteName);
+
+        Assert.Equal(new List<bool> { true, false, true }, SaveLoadData.LoadData().AchievementRewardState);
+
+        Host.Run("UI001_Login.TakeAchievementReward " + rows + "2");
+        Assert.True(SaveLoadData.LoadData().PenguinOpenList[1]);
+        Host.Run("UI001_Login.CloseAchievement");
+        Host.Run("UI001_Login.CloseAchievementEnd");
+        Assert.False(GameObject.Find(Login + "AchieveContent").activeSelf);
+        Host.Run("UI001_Login.PenguinRightClick");
+        Host.Run("UI001_Login.ClickToStart");
+        Host.Wait(2.1f);
+        Assert.Equal(EnumState.enumGameState.Playing, GameMain.Inst.GameState);
+        Assert.Same(GameMain.Inst.PenguinCollection[1], BattleMain.Inst.BattleData.Penguin);
+    }
+
+    [Fact]
+    public void FinishedAdGrantsOneRewardAndCountsAView()
+    {
+        TestScene.Start();
+        GameMain.Inst.EnergyMinus(5);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Host.Run("UI001_Login.ADView");
+        Assert.Equal("No internet connection.", Text(Billboard));
+        Assert.Equal(0u, GameMain.saveData.ADViewAmount);
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        for (int i = 0; i < 3; i++)
+        {
+            Host.Run("UI001_Login.ADView");
+        }
+        PlayerSaveData saved = SaveLoadData.LoadData();
+        Assert.Equal(3u, saved.ADViewAmount);
+        Assert.Equal(8, saved.Broom + saved.Whistle + saved.DoubleFish + saved.Energy);
+        Assert.Equal(saved.Energy.ToString(), Text(Login + "Top/Heart/Label"));
+        Assert.Equal(saved.Broom.ToString(), Text(Login + "Top/Broom/Label"));
+        Assert.True(GameObject.Find("UI Root/UI000_Common/Received").activeSelf);
+        Assert.True(GameObject.Find(Login + "Top/Ad").activeSelf);
+    }
+}
