@@ -22,7 +22,20 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; }
 
-        public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "penguin-puzzle");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "penguin-puzzle");
+
+        /// <summary>
+        /// The folder exists whenever it is read, as in Unity.
+        /// </summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                Directory.CreateDirectory(dataPath);
+                return dataPath;
+            }
+            set { dataPath = value; }
+        }
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
