@@ -13,7 +13,7 @@ public static class TestScene
     {
         EngineLoop.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "penguin-tests", Guid.NewGuid().ToString("N"));
-        Random.InitState(7);
+        UnityEngine.Random.InitState(7);
         Host.BuildScene();
     }
 
