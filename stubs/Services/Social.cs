@@ -8,7 +8,7 @@ namespace UnityEngine
     public static class Social
     {
         static readonly ILocalUser player = new LocalUser();
-        static readonly Dictionary<string, long> bestScores = new Dictionary<string, long>();
+        internal static readonly Dictionary<string, long> BestScores = new Dictionary<string, long>();
 
         public static ILocalUser localUser
         {
@@ -18,16 +18,16 @@ namespace UnityEngine
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             long best;
-            if (!bestScores.TryGetValue(board, out best) || score > best)
+            if (!BestScores.TryGetValue(board, out best) || score > best)
             {
-                bestScores[board] = score;
+                BestScores[board] = score;
             }
             callback(true);
         }
 
         public static void ShowLeaderboardUI()
         {
-            foreach (KeyValuePair<string, long> entry in bestScores)
+            foreach (KeyValuePair<string, long> entry in BestScores)
             {
                 Debug.Log("Leaderboard " + entry.Key + ": " + entry.Value);
             }

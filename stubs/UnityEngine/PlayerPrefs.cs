@@ -54,7 +54,6 @@ namespace UnityEngine
         public static void Save()
         {
             Dictionary<string, string> values = Values;
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(_file, JsonSerializer.Serialize(values));
         }
     }
