@@ -14,44 +14,14 @@ public class BattleRuleTests
     static void StartBattle()
     {
         TestScene.Start();
-        Host.Run("UI001_Login.ClickToStart");
-        Host.Wait(2.5f);
-        Host.Run("UI003_Battle.GameStartTweenEnd");
-        Host.Run("UI003_Battle.PlankTweenStartEnd");
-    }
-
-    static AbstractTile Put<T>(int row, int col, int score) where T : AbstractTile
-    {
-        AbstractTile tile = Main.Tiles[row][col];
-        tile = CommonFunction.CommonReplaceTile<AbstractTile, T>(Main.Tiles, tile, tile, tile as T);
-        tile.ChangeTile(score);
-        tile.ReviewUI();
-        return tile;
-    }
-
-    /// <summary>
-    /// Makes a row of normal tiles with these scores; -1 puts a garbage tile.
-    /// </summary>
-    static void SetRow(int row, params int[] scores)
-    {
-        for (int col = 0; col < 5; col++)
-        {
-            if (scores[col] < 0)
-            {
-                Put<GarbageTile>(row, col, 0);
-            }
-            else
-            {
-                Put<NormalTile>(row, col, scores[col]);
-            }
-        }
+        BattleScene.Start();
     }
 
     static void SetRows(int count, int score)
     {
         for (int r = 0; r < 7; r++)
         {
-            SetRow(r, r < count ? score : 0, 0, 0, 0, 0);
+            BattleScene.SetRow(r, r < count ? score : 0, 0, 0, 0, 0);
         }
     }
 
@@ -82,10 +52,10 @@ public class BattleRuleTests
         LevelUpTo(2);
         uint score = Main.Stage.TakeScore();
         uint garbage = Main.Stage.ClearGarbageAmount;
-        SetRow(0, 5, 0, 0, 0, 0);
-        SetRow(1, 3, 4, -1, 0, 0);
-        SetRow(2, 4, 0, -1, -1, 0);
-        SetRow(3, 9, 0, 0, 0, 0);
+        BattleScene.SetRow(0, 5, 0, 0, 0, 0);
+        BattleScene.SetRow(1, 3, 4, -1, 0, 0);
+        BattleScene.SetRow(2, 4, 0, -1, -1, 0);
+        BattleScene.SetRow(3, 9, 0, 0, 0, 0);
 
         Main.Stage.Scoring(false);
 
@@ -142,20 +112,20 @@ public class BattleRuleTests
         StartBattle();
         for (int r = 0; r < 7; r++)
         {
-            SetRow(r, -1, -1, -1, -1, -1);
+            BattleScene.SetRow(r, -1, -1, -1, -1, -1);
         }
-        Put<IceTile>(0, 0, 2);
-        Put<IceFishTile>(1, 1, 2);
+        BattleScene.Put<IceTile>(0, 0, 2);
+        BattleScene.Put<IceFishTile>(1, 1, 2);
         Assert.True(Main.Stage.CheckingGameEnd());
         Assert.Null(Main.Stage.TakeThrowGarbageTile());
 
-        AbstractTile fish = Put<FishTile>(5, 2, 1);
+        AbstractTile fish = BattleScene.Put<FishTile>(5, 2, 1);
         Assert.False(Main.Stage.CheckingGameEnd());
         for (int i = 0; i < 5; i++)
         {
             Assert.Same(fish, Main.Stage.TakeThrowGarbageTile());
         }
-        AbstractTile normal = Put<NormalTile>(5, 2, 0);
+        AbstractTile normal = BattleScene.Put<NormalTile>(5, 2, 0);
         Assert.False(Main.Stage.CheckingGameEnd());
         Assert.Same(normal, Main.Stage.TakeThrowGarbageTile());
     }
@@ -208,10 +178,10 @@ public class BattleRuleTests
     {
         StartBattle();
         SetRows(0, 0);
-        AbstractTile big = Put<FishTile>(2, 0, 2);
-        AbstractTile small = Put<FishTile>(2, 1, 1);
-        AbstractTile iceFish = Put<IceFishTile>(2, 2, 1);
-        AbstractTile other = Put<FishTile>(3, 0, 1);
+        AbstractTile big = BattleScene.Put<FishTile>(2, 0, 2);
+        AbstractTile small = BattleScene.Put<FishTile>(2, 1, 1);
+        AbstractTile iceFish = BattleScene.Put<IceFishTile>(2, 2, 1);
+        AbstractTile other = BattleScene.Put<FishTile>(3, 0, 1);
         Seal seal = new Seal();
         Main.EnemyCollection[2] = seal;
         seal.EnemyAppear();
@@ -239,10 +209,7 @@ public class BattleRuleTests
         TestScene.Start();
         GameMain.saveData.Broom = 0;
         GameMain.saveData.Whistle = 1;
-        Host.Run("UI001_Login.ClickToStart");
-        Host.Wait(2.5f);
-        Host.Run("UI003_Battle.GameStartTweenEnd");
-        Host.Run("UI003_Battle.PlankTweenStartEnd");
+        BattleScene.Start();
 
         Host.Run("UI003_Battle.ItemUse UI Root/UI003_Battle/ResetTweens/Item/Broom");
         Assert.Equal(EnumState.enumItemUseState.None, Main.ItemUseState);

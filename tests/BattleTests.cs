@@ -7,41 +7,6 @@ using Xunit;
 
 public class BattleTests
 {
-    static void StartBattle()
-    {
-        Host.Run("UI001_Login.ClickToStart");
-        Host.Wait(2.5f);
-        Host.Run("UI003_Battle.GameStartTweenEnd");
-        Host.Run("UI003_Battle.PlankTweenStartEnd");
-    }
-
-    static AbstractTile Put<T>(int row, int col, int score) where T : AbstractTile
-    {
-        AbstractTile tile = BattleMain.Inst.Tiles[row][col];
-        tile = CommonFunction.CommonReplaceTile<AbstractTile, T>(BattleMain.Inst.Tiles, tile, tile, tile as T);
-        tile.ChangeTile(score);
-        tile.ReviewUI();
-        return tile;
-    }
-
-    /// <summary>
-    /// Makes a row of normal tiles with these scores; -1 puts a garbage tile.
-    /// </summary>
-    static void SetRow(int row, params int[] scores)
-    {
-        for (int col = 0; col < 5; col++)
-        {
-            if (scores[col] < 0)
-            {
-                Put<GarbageTile>(row, col, 0);
-            }
-            else
-            {
-                Put<NormalTile>(row, col, scores[col]);
-            }
-        }
-    }
-
     /// <summary>
     /// Places an ice plank on the tile and lets the round (and its row clearing) play out.
     /// </summary>
@@ -66,9 +31,9 @@ public class BattleTests
     {
         for (int r = 0; r < 7; r++)
         {
-            SetRow(r, -1, -1, -1, -1, -1);
+            BattleScene.SetRow(r, -1, -1, -1, -1, -1);
         }
-        Put<NormalTile>(row, col, 0);
+        BattleScene.Put<NormalTile>(row, col, 0);
     }
 
     [Fact]
@@ -80,7 +45,7 @@ public class BattleTests
         GameMain.saveData.Whistle = 4;
         GameMain.saveData.PenguinOpenList[1] = true;
         Host.Run("UI001_Login.PenguinRightClick");
-        StartBattle();
+        BattleScene.Start();
 
         Assert.Equal(EnumState.enumGameState.Playing, GameMain.Inst.GameState);
         Assert.True(BattleMain.Inst.IsGameTimeContinue);
@@ -115,13 +80,13 @@ public class BattleTests
     public void PlacedPlankFreezesTileClearsRowsAndLevelsUp()
     {
         TestScene.Start();
-        StartBattle();
+        BattleScene.Start();
         BattleMain main = BattleMain.Inst;
         for (int r = 0; r < 6; r++)
         {
-            SetRow(r, 0, 4, 0, 0, 0);
+            BattleScene.SetRow(r, 0, 4, 0, 0, 0);
         }
-        SetRow(6, 0, 0, 0, 0, -1);
+        BattleScene.SetRow(6, 0, 0, 0, 0, -1);
         AbstractPlank second = main.PlankCollection[1];
         AbstractPlank third = main.PlankCollection[2];
 
@@ -152,9 +117,9 @@ public class BattleTests
         // Four more rows make ten: level 2, demand 5.
         for (int r = 0; r < 4; r++)
         {
-            SetRow(r, 4, 0, 0, 0, 0);
+            BattleScene.SetRow(r, 4, 0, 0, 0, 0);
         }
-        SetRow(4, 0, 0, 0, 0, 0);
+        BattleScene.SetRow(4, 0, 0, 0, 0, 0);
         PlaceIcePlank(main.Tiles[4][1], 4 * 1.5f + 0.5f);
         Assert.Equal(12400u, main.Stage.TakeScore());
         Assert.Equal(2, main.Stage.TakeLevel());
@@ -170,7 +135,7 @@ public class BattleTests
     public void EveryPlankFreezesItsTileAndWorksOnTheBoard()
     {
         TestScene.Start();
-        StartBattle();
+        BattleScene.Start();
         List<string> log = TestScene.CaptureLog();
         BattleMain main = BattleMain.Inst;
         List<Type> planks = typeof(IcePlank).Assembly.GetTypes().Where(t => typeof(IcePlank).IsAssignableFrom(t)).ToList();
@@ -180,16 +145,16 @@ public class BattleTests
             // A normal tile worth 1 in the middle, its eight neighbours fish worth 1.
             for (int r = 0; r < 7; r++)
             {
-                SetRow(r, 0, 0, 0, 0, 0);
+                BattleScene.SetRow(r, 0, 0, 0, 0, 0);
             }
             for (int r = 2; r <= 4; r++)
             {
                 for (int c = 1; c <= 3; c++)
                 {
-                    Put<FishTile>(r, c, 1);
+                    BattleScene.Put<FishTile>(r, c, 1);
                 }
             }
-            GameObject aimed = Put<NormalTile>(3, 2, 1).gameObject;
+            GameObject aimed = BattleScene.Put<NormalTile>(3, 2, 1).gameObject;
             main.Stage.ResetThrowGarbageSecond();
             Func<string> others = () => string.Join(",", main.Tiles.SelectMany(row => row).Where(t => t.gameObject != aimed).Select(t => t.GetType().Name + t.TakeScore()));
             string before = others();
@@ -212,7 +177,7 @@ public class BattleTests
     public void GarbageIsThrownEveryTwentyFiveSeconds()
     {
         TestScene.Start();
-        StartBattle();
+        BattleScene.Start();
         BattleMain main = BattleMain.Inst;
         main.Stage.ResetThrowGarbageSecond();
         Host.Wait(12.5f);
@@ -237,18 +202,18 @@ public class BattleTests
     public void EnemyAppearsOnSeventhRoundFromLevelTwoAndAttacksItsRow()
     {
         TestScene.Start();
-        StartBattle();
+        BattleScene.Start();
         BattleMain main = BattleMain.Inst;
         for (int r = 0; r < 7; r++)
         {
-            SetRow(r, 0, 4, 0, 0, 0);
+            BattleScene.SetRow(r, 0, 4, 0, 0, 0);
         }
         PlaceIcePlank(main.Tiles[0][0], 7 * 1.5f + 0.5f);
         for (int r = 0; r < 3; r++)
         {
-            SetRow(r, 0, 4, 0, 0, 0);
+            BattleScene.SetRow(r, 0, 4, 0, 0, 0);
         }
-        SetRow(3, 0, 0, 0, 0, 0);
+        BattleScene.SetRow(3, 0, 0, 0, 0, 0);
         PlaceIcePlank(main.Tiles[3][0], 3 * 1.5f + 2.5f);
         Assert.Equal(2, main.Stage.TakeLevel());
 
@@ -256,7 +221,7 @@ public class BattleTests
         for (int round = 3; round <= 7; round++)
         {
             Assert.All(main.EnemyCollection, e => Assert.Equal(typeof(AbstractEnemy), e.GetType()));
-            SetRow(0, 0, 0, 0, 0, 0);
+            BattleScene.SetRow(0, 0, 0, 0, 0, 0);
             PlaceIcePlank(main.Tiles[0][round % 5], 1f);
         }
         int slot = main.EnemyCollection.FindIndex(e => e is Seagull);
@@ -265,8 +230,8 @@ public class BattleTests
         Assert.Equal("icon_09", Ui("Monster/" + slot + "/Button/Bg").GetComponent<UISprite>().spriteName);
 
         // It counts down a round at a time, then a fish of its row loses a point.
-        SetRow(slot, 0, 0, 0, 0, 0);
-        AbstractTile fish = Put<FishTile>(slot, 4, 2);
+        BattleScene.SetRow(slot, 0, 0, 0, 0, 0);
+        AbstractTile fish = BattleScene.Put<FishTile>(slot, 4, 2);
         AbstractEnemy seagull = main.EnemyCollection[slot];
         int countdown = seagull.TakeCountdownRound();
         int playRow = slot == 6 ? 5 : 6;
@@ -274,7 +239,7 @@ public class BattleTests
         {
             Assert.Same(seagull, main.EnemyCollection[slot]);
             Assert.Equal(left.ToString(), Label("Monster/" + slot + "/Button/Label"));
-            SetRow(playRow, 0, 0, 0, 0, 0);
+            BattleScene.SetRow(playRow, 0, 0, 0, 0, 0);
             PlaceIcePlank(main.Tiles[playRow][left % 5], left > 1 ? 1f : 0.1f);
         }
         Assert.Equal(typeof(AbstractEnemy), main.EnemyCollection[slot].GetType());
@@ -287,12 +252,12 @@ public class BattleTests
     public void GameOverShowsPanelReportsScoresAndReturnsToLogin()
     {
         TestScene.Start();
-        StartBattle();
+        BattleScene.Start();
         List<string> log = TestScene.CaptureLog();
         Application.internetReachability = NetworkReachability.NotReachable;
         BattleMain main = BattleMain.Inst;
-        SetRow(0, 5000, -1, 0, 0, 0);
-        SetRow(1, 0, 0, 0, 0, 0);
+        BattleScene.SetRow(0, 5000, -1, 0, 0, 0);
+        BattleScene.SetRow(1, 0, 0, 0, 0, 0);
         PlaceIcePlank(main.Tiles[1][0], 2f);
         uint score = (400 + 4996 * 300) + 2000;
         Assert.Equal(score, main.Stage.TakeScore());
@@ -328,7 +293,7 @@ public class BattleTests
         GameMain.saveData.PenguinOpenList[2] = true;
         Host.Run("UI001_Login.PenguinRightClick");
         Host.Run("UI001_Login.PenguinRightClick");
-        StartBattle();
+        BattleScene.Start();
         AbstractPenguin penguin = BattleMain.Inst.BattleData.Penguin;
         Assert.IsType<Penguin_3>(penguin);
         LeaveOneNormalTile(0, 0);
@@ -370,7 +335,7 @@ public class BattleTests
     public void BattleMenuPausesSavesSoundAndQuits()
     {
         TestScene.Start();
-        StartBattle();
+        BattleScene.Start();
         Host.Run("UI003_Battle.OpenMenu");
         Assert.Equal(EnumState.enumGameState.Pause, GameMain.Inst.GameState);
         Assert.True(Ui("MenuContent").gameObject.activeSelf);

@@ -4,15 +4,6 @@ using Xunit;
 
 public class ItemTests
 {
-    static AbstractTile Put<T>(int row, int col, int score) where T : AbstractTile
-    {
-        AbstractTile tile = BattleMain.Inst.Tiles[row][col];
-        tile = CommonFunction.CommonReplaceTile<AbstractTile, T>(BattleMain.Inst.Tiles, tile, tile, tile as T);
-        tile.ChangeTile(score);
-        tile.ReviewUI();
-        return tile;
-    }
-
     [Fact]
     public void ItemsAreSelectedUsedSpentAndSaved()
     {
@@ -20,14 +11,11 @@ public class ItemTests
         GameMain.saveData.DoubleFish = 2;
         GameMain.saveData.Broom = 1;
         GameMain.saveData.Whistle = 1;
-        Host.Run("UI001_Login.ClickToStart");
-        Host.Wait(2.5f);
-        Host.Run("UI003_Battle.GameStartTweenEnd");
-        Host.Run("UI003_Battle.PlankTweenStartEnd");
+        BattleScene.Start();
         BattleMain main = BattleMain.Inst;
-        AbstractTile fish = Put<FishTile>(2, 1, 3);
-        AbstractTile garbage = Put<GarbageTile>(3, 3, 0);
-        AbstractTile normal = Put<NormalTile>(4, 0, 0);
+        AbstractTile fish = BattleScene.Put<FishTile>(2, 1, 3);
+        AbstractTile garbage = BattleScene.Put<GarbageTile>(3, 3, 0);
+        AbstractTile normal = BattleScene.Put<NormalTile>(4, 0, 0);
 
         // Select, cancel with the same button, select again and switch to another item.
         Host.Run("UI003_Battle.ItemUse UI Root/UI003_Battle/ResetTweens/Item/Fish");
