@@ -12,11 +12,6 @@ public class EnergyAndSaveTests
     const string Heart = "UI Root/UI001_Login/Top/Heart/";
     static readonly long TwentyMinutes = TimeSpan.TicksPerMinute * 20;
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     /// <summary>
     /// Builds the scene again on the same save folder, as a new run of the host would; PlayerPrefs is read back from
     /// disk by pointing it away and back.
@@ -37,19 +32,19 @@ public class EnergyAndSaveTests
         TestScene.Start();
         Host.Run("GameMain.EnergyMinus 1");
         Host.Run("GameMain.EnergyMinus 1");
-        Assert.Equal("8", Text(Heart + "Label"));
-        Assert.Matches("^19 : 5[0-9]$", Text(Heart + "Time"));
+        Assert.Equal("8", TestScene.Text(Heart + "Label"));
+        Assert.Matches("^19 : 5[0-9]$", TestScene.Text(Heart + "Time"));
 
         Host.Run("GameMain.EnergyAdd 1");
-        Assert.Equal("9", Text(Heart + "Label"));
-        Assert.Matches("^19 : 5[0-9]$", Text(Heart + "Time"));
+        Assert.Equal("9", TestScene.Text(Heart + "Label"));
+        Assert.Matches("^19 : 5[0-9]$", TestScene.Text(Heart + "Time"));
         Host.Run("GameMain.EnergyAdd 0");
-        Assert.Equal("10", Text(Heart + "Label"));
-        Assert.Equal(string.Empty, Text(Heart + "Time"));
+        Assert.Equal("10", TestScene.Text(Heart + "Label"));
+        Assert.Equal(string.Empty, TestScene.Text(Heart + "Time"));
 
         Host.Run("GameMain.EnergyMinus 3");
         Host.Run("GameMain.EnergyAdd 5");
-        Assert.Equal("10", Text(Heart + "Label"));
+        Assert.Equal("10", TestScene.Text(Heart + "Label"));
         Assert.Equal(0, GameMain.saveData.EnergyLessPointTime);
     }
 
@@ -63,7 +58,7 @@ public class EnergyAndSaveTests
 
         Restart();
         Assert.Equal(EnumState.enumGameState.Login, GameMain.Inst.GameState);
-        Assert.Equal("9", Text(Heart + "Label"));
+        Assert.Equal("9", TestScene.Text(Heart + "Label"));
         Assert.False(GameMain.saveData.BGMState);
         Assert.True(SoundManager.Inst.GetComponent<AudioSource>().mute);
         Assert.Equal(1u, GameMain.saveData.ADViewAmount);
@@ -123,13 +118,13 @@ public class EnergyAndSaveTests
         Host.Wait(0.1f);
         Assert.Equal(8, GameMain.saveData.Energy);
         Assert.Equal(start + 2 * TwentyMinutes, GameMain.saveData.EnergyLessPointTime);
-        Assert.Matches("^1[45] : [0-5][0-9]$", Text(Heart + "Time"));
+        Assert.Matches("^1[45] : [0-5][0-9]$", TestScene.Text(Heart + "Time"));
 
         GameMain.saveData.EnergyLessPointTime = DateTime.Now.Ticks - TimeSpan.TicksPerHour * 5;
         Host.Wait(0.1f);
         Assert.Equal(10, GameMain.saveData.Energy);
         Assert.Equal(0, GameMain.saveData.EnergyLessPointTime);
-        Assert.Equal(string.Empty, Text(Heart + "Time"));
+        Assert.Equal(string.Empty, TestScene.Text(Heart + "Time"));
     }
 
     [Fact]
@@ -182,7 +177,7 @@ public class EnergyAndSaveTests
         Assert.Equal(EnumState.enumGameState.Login, GameMain.Inst.GameState);
         Assert.Equal("Ralrono", GameMain.saveData.PlayerName);
         Assert.Equal(0, GameMain.saveData.Broom);
-        Assert.Equal("10", Text(Heart + "Label"));
+        Assert.Equal("10", TestScene.Text(Heart + "Label"));
         Assert.Equal(6, GameMain.saveData.PenguinOpenList.Count);
     }
 }

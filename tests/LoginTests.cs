@@ -8,11 +8,6 @@ public class LoginTests
 {
     const string Login = "UI Root/UI001_Login/";
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     static GameObject Centred()
     {
         return GameObject.Find(Login + "PenguinPanel/Scroll View/UIGrid").GetComponent<UICenterOnChild>().centeredObject;
@@ -57,15 +52,15 @@ public class LoginTests
         GameMain.saveData.SFXState = false;
         Host.Run("UI001_Login.Init");
 
-        Assert.Equal("3", Text(Login + "Top/Fish/Label"));
-        Assert.Equal("4", Text(Login + "Top/Broom/Label"));
-        Assert.Equal("5", Text(Login + "Top/Whistle/Label"));
-        Assert.Equal("1234", Text(Login + "Score/Label"));
-        Assert.Equal("10", Text(Login + "Top/Heart/Label"));
-        Assert.Equal(string.Empty, Text(Login + "Top/Heart/Time"));
-        Assert.Equal("1.0", Text(Login + "Bot/Version/Label"));
-        Assert.Equal("Pip", Text(Login + "PenguinPanel/Scroll View/UIGrid/0/Name"));
-        Assert.Equal("Captain", Text(Login + "PenguinPanel/Scroll View/UIGrid/5/Name"));
+        Assert.Equal("3", TestScene.Text(Login + "Top/Fish/Label"));
+        Assert.Equal("4", TestScene.Text(Login + "Top/Broom/Label"));
+        Assert.Equal("5", TestScene.Text(Login + "Top/Whistle/Label"));
+        Assert.Equal("1234", TestScene.Text(Login + "Score/Label"));
+        Assert.Equal("10", TestScene.Text(Login + "Top/Heart/Label"));
+        Assert.Equal(string.Empty, TestScene.Text(Login + "Top/Heart/Time"));
+        Assert.Equal("1.0", TestScene.Text(Login + "Bot/Version/Label"));
+        Assert.Equal("Pip", TestScene.Text(Login + "PenguinPanel/Scroll View/UIGrid/0/Name"));
+        Assert.Equal("Captain", TestScene.Text(Login + "PenguinPanel/Scroll View/UIGrid/5/Name"));
         Assert.Equal("plank_19", GameObject.Find(Login + "PenguinPanel/Scroll View/UIGrid/2/Plank").GetComponent<UISprite>().spriteName);
         Assert.Equal((Color)CommonConst.COLOR_FOR_WHITE, PenguinColour(0));
         Assert.Equal((Color)CommonConst.COLOR_FOR_BLACK, PenguinColour(1));
@@ -154,13 +149,13 @@ public class LoginTests
         Host.Run("UI001_Login.OpenHowToPlay");
         Assert.True(GameObject.Find(Login + "HowToPlayContent").activeSelf);
         Assert.Equal("How_00", page.mainTexture.name);
-        Assert.Equal("Next", Text(button));
+        Assert.Equal("Next", TestScene.Text(button));
         for (int i = 1; i <= 5; i++)
         {
             Host.Run("UI001_Login.HowToPlayNext");
             Assert.Equal("How_0" + i, page.mainTexture.name);
         }
-        Assert.Equal("Start", Text(button));
+        Assert.Equal("Start", TestScene.Text(button));
         Host.Run("UI001_Login.CloseHowToPlay");
         Host.Run("UI001_Login.CloseHowToPlayEnd");
         Assert.False(GameObject.Find(Login + "HowToPlayContent").activeSelf);
@@ -199,12 +194,12 @@ public class LoginTests
         GameMain.Inst.EnergyMinus(10);
         Host.Run("UI001_Login.PenguinRightClick");
         Host.Run("UI001_Login.ClickToStart");
-        Assert.Equal("Not enough energy.", Text(billboard));
+        Assert.Equal("Not enough energy.", TestScene.Text(billboard));
         Assert.True(GameObject.Find("UI Root/UI000_Common/Billboard").activeSelf);
 
         GameMain.saveData.Energy = 5;
         Host.Run("UI001_Login.ClickToStart");
-        Assert.Equal("This penguin is locked.", Text(billboard));
+        Assert.Equal("This penguin is locked.", TestScene.Text(billboard));
         Host.Wait(2.5f);
         Assert.Equal(EnumState.enumGameState.Login, GameMain.Inst.GameState);
         Assert.Equal(5, GameMain.saveData.Energy);

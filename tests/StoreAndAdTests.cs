@@ -9,11 +9,6 @@ public class StoreAndAdTests
     const string Login = "UI Root/UI001_Login/";
     const string Billboard = "UI Root/UI000_Common/Billboard/Bot/Frame/Label";
 
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void StoreListsSevenProductsRefusesUnpaidAndGrantsAPaidPack()
     {
@@ -23,7 +18,7 @@ public class StoreAndAdTests
 
         Application.internetReachability = NetworkReachability.NotReachable;
         Host.Run("UI001_Login.OpenStore");
-        Assert.Equal("No internet connection.", Text(Billboard));
+        Assert.Equal("No internet connection.", TestScene.Text(Billboard));
         Assert.Equal(0, grid.childCount);
 
         Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
@@ -41,7 +36,7 @@ public class StoreAndAdTests
         Host.Wait(0.6f);
         Assert.False(GameObject.Find("UI Root/UI000_Common/Preloading").activeSelf);
         Assert.Equal(0, GameMain.saveData.Broom);
-        Assert.Equal("0", Text(Login + "Top/Broom/Label"));
+        Assert.Equal("0", TestScene.Text(Login + "Top/Broom/Label"));
 
         try
         {
@@ -53,8 +48,8 @@ public class StoreAndAdTests
         {
             FakeStore.PurchasesPay = false;
         }
-        Assert.Equal("15", Text(Login + "Top/Broom/Label"));
-        Assert.Equal("6", Text(Login + "Top/Whistle/Label"));
+        Assert.Equal("15", TestScene.Text(Login + "Top/Broom/Label"));
+        Assert.Equal("6", TestScene.Text(Login + "Top/Whistle/Label"));
         PlayerSaveData saved = SaveLoadData.LoadData();
         Assert.Equal(15, saved.Broom);
         Assert.Equal(6, saved.Whistle);
@@ -74,11 +69,11 @@ public class StoreAndAdTests
 
         Assert.True(GameObject.Find(Login + "AchieveContent").activeSelf);
         Assert.Equal(new List<ushort> { 1, 2, 7 }, SaveLoadData.LoadData().AchievementCompleteList);
-        Assert.Equal("3/9(33%)", Text(Login + "AchieveContent/Top/Count"));
+        Assert.Equal("3/9(33%)", TestScene.Text(Login + "AchieveContent/Top/Count"));
         string rows = Login + "AchieveContent/Bot/Objects/UIGrid/";
-        Assert.Equal("25", Text(rows + "3/Bar/Label"));
+        Assert.Equal("25", TestScene.Text(rows + "3/Bar/Label"));
         Assert.Equal(0.5f, GameObject.Find(rows + "3/Bar/Bar_Mid").GetComponent<UISprite>().fillAmount);
-        Assert.Equal("Complete", Text(rows + "1/Complete"));
+        Assert.Equal("Complete", TestScene.Text(rows + "1/Complete"));
         Assert.Equal("icon_27", GameObject.Find(rows + "1/Present").GetComponent<UISprite>().spriteName);
 
         Host.Run("UI001_Login.TakeAchievementReward " + rows + "1");
@@ -86,7 +81,7 @@ public class StoreAndAdTests
         Host.Run("UI001_Login.TakeAchievementReward " + rows + "3");
         Host.Run("UI001_Login.TakeAchievementReward " + rows + "7");
         Assert.Equal(3, GameMain.saveData.Broom);
-        Assert.Equal("3", Text(Login + "Top/Broom/Label"));
+        Assert.Equal("3", TestScene.Text(Login + "Top/Broom/Label"));
         Assert.Equal(0, GameMain.saveData.Whistle);
         Assert.Equal(8, GameMain.saveData.Energy);
         Assert.Equal("icon_28", GameObject.Find(rows + "1/Present").GetComponent<UISprite>().spriteName);
@@ -112,7 +107,7 @@ public class StoreAndAdTests
         GameMain.Inst.EnergyMinus(5);
         Application.internetReachability = NetworkReachability.NotReachable;
         Host.Run("UI001_Login.ADView");
-        Assert.Equal("No internet connection.", Text(Billboard));
+        Assert.Equal("No internet connection.", TestScene.Text(Billboard));
         Assert.Equal(0u, GameMain.saveData.ADViewAmount);
 
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -123,8 +118,8 @@ public class StoreAndAdTests
         PlayerSaveData saved = SaveLoadData.LoadData();
         Assert.Equal(3u, saved.ADViewAmount);
         Assert.Equal(8, saved.Broom + saved.Whistle + saved.DoubleFish + saved.Energy);
-        Assert.Equal(saved.Energy.ToString(), Text(Login + "Top/Heart/Label"));
-        Assert.Equal(saved.Broom.ToString(), Text(Login + "Top/Broom/Label"));
+        Assert.Equal(saved.Energy.ToString(), TestScene.Text(Login + "Top/Heart/Label"));
+        Assert.Equal(saved.Broom.ToString(), TestScene.Text(Login + "Top/Broom/Label"));
         Assert.True(GameObject.Find("UI Root/UI000_Common/Received").activeSelf);
         Assert.True(GameObject.Find(Login + "Top/Ad").activeSelf);
     }

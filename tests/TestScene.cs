@@ -26,4 +26,12 @@ public static class TestScene
         Application.RegisterLogCallback((condition, stackTrace, type) => lines.Add(condition));
         return lines;
     }
+
+    /// <summary>
+    /// The text of the label at a scene path.
+    /// </summary>
+    public static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UILabel>().text;
+    }
 }
