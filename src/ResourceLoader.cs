@@ -222,12 +222,12 @@ public class ResourceLoader
                     {
                         #region 檢查檔案是否遺失,是:加入 DataList ,否:使用舊檔 DataTableManager.Instance.LoadIntoTable
                         StreamReader fileTxtReader = null;
-                        string filePath = Application.persistentDataPath + "/" + RestructuringFileName(UpdateInfoList.Datas[ie].FileName) + ".json";
+                        string filePath = Application.persistentDataPath + "/" + UpdateInfoList.Datas[ie].FileName + ".json";
                         if (IsInsideFolder(Application.persistentDataPath, filePath) && File.Exists(filePath))   // Local Data File exist. Load to DataTable
                         {
                             fileTxtReader = new StreamReader(filePath);
                             string allText = fileTxtReader.ReadToEnd();
-                            DataTableManager.Instance.LoadIntoTable(EnumClassValue.GetEnumDataTables(RestructuringFileName(UpdateInfoList.Datas[ie].FileName)), allText);
+                            DataTableManager.Instance.LoadIntoTable(EnumClassValue.GetEnumDataTables(UpdateInfoList.Datas[ie].FileName), allText);
                         }
                         else                                                                    // Local File not exist.  Add to download List
                         {
