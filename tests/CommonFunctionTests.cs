@@ -154,16 +154,16 @@ public class CommonFunctionTests
         root.transform.position = new Vector3(1f, 2f, 0f);
         a.transform.position = new Vector3(10f, 0f, 0f);
         Vector3 point = new Vector3(1f, 1f, 0f);
-        Assert.True(new Vector3(-8f, 3f, 0f) == CommonFunction.TransformPointFromParentAToParentB(point, root.transform, a.transform));
-        Assert.True(new Vector3(-9f, 1f, 0f) == CommonFunction.TransformPointFromParentAToParentB(point, null, a.transform));
-        Assert.True(new Vector3(2f, 3f, 0f) == CommonFunction.TransformPointFromParentAToParentB(point, root.transform, null));
-        Assert.True(point == CommonFunction.TransformPointFromParentAToParentB(point, null, null));
+        Assert.Equal(new Vector3(-8f, 3f, 0f), CommonFunction.TransformPointFromParentAToParentB(point, root.transform, a.transform));
+        Assert.Equal(new Vector3(-9f, 1f, 0f), CommonFunction.TransformPointFromParentAToParentB(point, null, a.transform));
+        Assert.Equal(new Vector3(2f, 3f, 0f), CommonFunction.TransformPointFromParentAToParentB(point, root.transform, null));
+        Assert.Equal(point, CommonFunction.TransformPointFromParentAToParentB(point, null, null));
 
         // The UI camera shows 1 unit as 360 px; FXCamera, moved by (10, 0) and showing 2 units as 360 px, maps that back.
-        Assert.True(new Vector3(0.5f, -0.25f, 0f) == CommonFunction.TransformPos(new Vector3(0.5f, -0.25f, 3f)));
+        Assert.Equal(new Vector3(0.5f, -0.25f, 0f), CommonFunction.TransformPos(new Vector3(0.5f, -0.25f, 3f)));
         Camera fx = GameObject.Find("FXCamera").GetComponent<Camera>();
         fx.transform.position = new Vector3(10f, 0f, 0f);
         fx.orthographicSize = 2f;
-        Assert.True(new Vector3(11f, -0.5f, 0f) == CommonFunction.TransformPos(new Vector3(0.5f, -0.25f, 3f)));
+        Assert.Equal(new Vector3(11f, -0.5f, 0f), CommonFunction.TransformPos(new Vector3(0.5f, -0.25f, 3f)));
     }
 }

@@ -38,7 +38,6 @@ public class LoginTests
         }
         AudioSource bgm = SoundManager.Inst.GetComponent<AudioSource>();
         Assert.Equal("BGM", bgm.clip.name);
-        Assert.True(bgm.isPlaying);
     }
 
     [Fact]

@@ -21,7 +21,7 @@ public class StoreAndAdTests
         Assert.Equal("No internet connection.", TestScene.Text(Billboard));
         Assert.Equal(0, grid.childCount);
 
-        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Host.Run("UI001_Login.OpenStore");
         Assert.True(GameObject.Find(Login + "StoreContent").activeSelf);
         Assert.Equal(7, grid.childCount);

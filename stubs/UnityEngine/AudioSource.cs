@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioSource: nothing is heard; what would be heard is logged.
+// Stand-in for Unity's AudioSource: nothing is heard; a one-shot sound is logged.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -9,16 +9,8 @@ namespace UnityEngine
 
         public bool mute { get; set; }
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
 
         public void PlayOneShot(AudioClip oneShot)

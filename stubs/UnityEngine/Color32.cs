@@ -1,4 +1,4 @@
-// Stand-in for Unity's Color32 (channels from 0 to 255), convertible to and from Color.
+// Stand-in for Unity's Color32 (channels from 0 to 255), convertible to Color.
 namespace UnityEngine
 {
     public struct Color32
@@ -19,21 +19,6 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c)
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(Channel(c.r), Channel(c.g), Channel(c.b), Channel(c.a));
-        }
-
-        static byte Channel(float value)
-        {
-            return (byte)System.Math.Round(Mathf.Clamp(value, 0f, 1f) * 255f);
-        }
-
-        public override string ToString()
-        {
-            return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component: belongs to one GameObject and reaches its siblings and children.
-using System;
 
 namespace UnityEngine
 {
@@ -23,11 +22,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
 
         public T GetComponentInChildren<T>()

@@ -62,7 +62,7 @@ namespace UnityEngine
                     continue;
                 }
                 _waitFor = top.Current;
-                if (_waitFor is IEnumerator && !(_waitFor is CustomYieldInstruction))
+                if (_waitFor is IEnumerator)
                 {
                     _stack.Push((IEnumerator)_waitFor);
                     continue;

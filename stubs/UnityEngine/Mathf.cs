@@ -25,10 +25,5 @@ namespace UnityEngine
         {
             return System.Math.Abs(value);
         }
-
-        public static float Abs(float value)
-        {
-            return System.Math.Abs(value);
-        }
     }
 }

@@ -15,17 +15,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine coroutine in EngineLoop.Coroutines)
-            {
-                if (coroutine.Owner == this)
-                {
-                    coroutine.Done = true;
-                }
-            }
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);

@@ -28,26 +28,6 @@ namespace UnityEngine
             return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Vector3 forward = this * new Vector3(0, 0, 1);
-                Vector3 up = this * new Vector3(0, 1, 0);
-                Vector3 right = this * new Vector3(1, 0, 0);
-                float pitch = (float)Math.Asin(Math.Max(-1, Math.Min(1, -forward.y)));
-                float yaw = (float)Math.Atan2(forward.x, forward.z);
-                float roll = (float)Math.Atan2(right.y, up.y);
-                return new Vector3(Degrees(pitch), Degrees(yaw), Degrees(roll));
-            }
-        }
-
-        static float Degrees(float radians)
-        {
-            float degrees = radians * 180f / (float)Math.PI;
-            return degrees < 0 ? degrees + 360f : degrees;
-        }
-
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
             double half = degrees * Math.PI / 360.0;

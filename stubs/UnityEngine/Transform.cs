@@ -1,11 +1,10 @@
 // Stand-in for Unity's Transform: parent, children, path lookups and position/rotation (scale is not modelled).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> Children = new List<Transform>();
         Transform _parent;
@@ -49,11 +48,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return Children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Children.ToArray().GetEnumerator();
         }
 
         public Transform Find(string path)
