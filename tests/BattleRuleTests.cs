@@ -1,4 +1,4 @@
-// The rules the battle jobs rest on: row clearing, level-up demand, game end, garbage target, enemies, item refusals.
+// The battle rules: row clearing, level-up demand, game end, garbage target, enemies, item refusals.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

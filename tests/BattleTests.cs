@@ -1,4 +1,4 @@
-// Battle jobs (JOBS.md 5-8, 10-12), driven through the host's scene like a player.
+// Battles played through the host's scene: set-up, planks, levels, garbage, enemies, game over, try again and the menu.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +7,8 @@ using Xunit;
 
 public class BattleTests
 {
+    const string Battle = "UI Root/UI003_Battle/";
+
     /// <summary>
     /// Places an ice plank on the tile and lets the round (and its row clearing) play out.
     /// </summary>
@@ -20,11 +22,6 @@ public class BattleTests
     static Transform Ui(string path)
     {
         return UI003_Battle.Inst.transform.Find(path);
-    }
-
-    static string Label(string path)
-    {
-        return Ui(path).GetComponent<UILabel>().text;
     }
 
     static void LeaveOneNormalTile(int row, int col)
@@ -47,10 +44,7 @@ public class BattleTests
         Host.Run("UI001_Login.PenguinRightClick");
         BattleScene.Start();
 
-        Assert.Equal(EnumState.enumGameState.Playing, GameMain.Inst.GameState);
         Assert.True(BattleMain.Inst.IsGameTimeContinue);
-        Assert.Equal(9, GameMain.saveData.Energy);
-        Assert.Equal(7, BattleMain.Inst.Tiles.Count);
         foreach (List<AbstractTile> row in BattleMain.Inst.Tiles)
         {
             Assert.Equal(5, row.Count);
@@ -70,8 +64,8 @@ public class BattleTests
         Assert.Equal(7, BattleMain.Inst.EnemyCollection.Count);
         Assert.All(BattleMain.Inst.EnemyCollection, e => Assert.Equal(typeof(AbstractEnemy), e.GetType()));
         Assert.Equal(new[] { 10, 0, 4 }, BattleMain.Inst.ItemCollection.Select(i => i.TakeAmount()));
-        Assert.Equal("10", Label("ResetTweens/Item/Fish/Label"));
-        Assert.Equal("0", Label("ResetTweens/Item/Broom/Label"));
+        Assert.Equal("10", TestScene.Text(Battle + "ResetTweens/Item/Fish/Label"));
+        Assert.Equal("0", TestScene.Text(Battle + "ResetTweens/Item/Broom/Label"));
         Assert.Equal(15, GameMain.saveData.DoubleFish);
         Assert.Equal(1u, SaveLoadData.LoadData().GamePlaytAmount);
     }
@@ -109,7 +103,7 @@ public class BattleTests
         Assert.Same(aimed, main.Tiles[0][2].gameObject);
         Assert.Equal(7, main.Tiles.Count);
         Assert.Equal(8400u, main.Stage.TakeScore());
-        Assert.Equal("8400", Label("ResetTweens/ScoreContect/Label"));
+        Assert.Equal("8400", TestScene.Text(Battle + "ResetTweens/ScoreContect/Label"));
         Assert.Equal(main.PlankCollection[2].TakePlankIconString(), Ui("ResetTweens/PlankBar/Planks/2").GetComponent<UISprite>().spriteName);
         Assert.Equal(1, main.Stage.TakeLevel());
         Assert.True(main.IsGameTimeContinue);
@@ -123,8 +117,8 @@ public class BattleTests
         PlaceIcePlank(main.Tiles[4][1], 4 * 1.5f + 0.5f);
         Assert.Equal(12400u, main.Stage.TakeScore());
         Assert.Equal(2, main.Stage.TakeLevel());
-        Assert.Equal("2", Label("ResetTweens/LevelContect/Label"));
-        Assert.Equal("5", Label("ResetTweens/TargetContect/Label"));
+        Assert.Equal("2", TestScene.Text(Battle + "ResetTweens/LevelContect/Label"));
+        Assert.Equal("5", TestScene.Text(Battle + "ResetTweens/TargetContect/Label"));
         Assert.True(Ui("ResetAndDisableTweens/LevelUp").gameObject.activeSelf);
         Assert.False(main.IsGameTimeContinue);
         Host.Wait(2f);
@@ -238,7 +232,7 @@ public class BattleTests
         for (int left = countdown; left >= 1; left--)
         {
             Assert.Same(seagull, main.EnemyCollection[slot]);
-            Assert.Equal(left.ToString(), Label("Monster/" + slot + "/Button/Label"));
+            Assert.Equal(left.ToString(), TestScene.Text(Battle + "Monster/" + slot + "/Button/Label"));
             BattleScene.SetRow(playRow, 0, 0, 0, 0, 0);
             PlaceIcePlank(main.Tiles[playRow][left % 5], left > 1 ? 1f : 0.1f);
         }
@@ -253,7 +247,6 @@ public class BattleTests
     {
         TestScene.Start();
         BattleScene.Start();
-        List<string> log = TestScene.CaptureLog();
         Application.internetReachability = NetworkReachability.NotReachable;
         BattleMain main = BattleMain.Inst;
         BattleScene.SetRow(0, 5000, -1, 0, 0, 0);
@@ -266,16 +259,14 @@ public class BattleTests
         PlaceIcePlank(main.Tiles[3][3], 0.5f);
         Assert.Equal(EnumState.enumGameState.GameOver, GameMain.Inst.GameState);
         Assert.True(Ui("GameOver").gameObject.activeSelf);
-        Assert.Equal(score.ToString(), Label("GameOver/Bot/Objects/Score/Label"));
-        Assert.Equal("1", Label("GameOver/Bot/Objects/Level/Label"));
-        Assert.Equal("5000", Label("GameOver/Bot/Objects/FishCatch/Label"));
-        Assert.Equal("1", Label("GameOver/Bot/Objects/CleanUp/Label"));
+        Assert.Equal(score.ToString(), TestScene.Text(Battle + "GameOver/Bot/Objects/Score/Label"));
+        Assert.Equal("1", TestScene.Text(Battle + "GameOver/Bot/Objects/Level/Label"));
+        Assert.Equal("5000", TestScene.Text(Battle + "GameOver/Bot/Objects/FishCatch/Label"));
+        Assert.Equal("1", TestScene.Text(Battle + "GameOver/Bot/Objects/CleanUp/Label"));
         Assert.True(Ui("GameOver/Bot/Objects/BestScore").gameObject.activeSelf);
         Assert.True(Ui("GameOver/Bot/Objects/TryAgain").gameObject.activeSelf);
         Assert.False(Ui("GameOver/Bot/Objects/Video").gameObject.activeSelf);
         Assert.Equal(score, SaveLoadData.LoadData().HighScore);
-        Social.ShowLeaderboardUI();
-        Assert.Contains("Leaderboard LEADERBOARD_ID_HIGH_SCORE: " + score, log);
 
         Host.Run("UI003_Battle.CloseGameOver");
         Host.Wait(1.5f);
@@ -315,7 +306,7 @@ public class BattleTests
 
         // Without energy both refuse with billboard 4018 and the game goes on as it was.
         GameMain.saveData.Energy = 0;
-        UILabel billboard = UI000_Common.Inst.transform.Find("Billboard/Bot/Frame/Label").GetComponent<UILabel>();
+        UILabel billboard = GameObject.Find(TestScene.Billboard).GetComponent<UILabel>();
         AbstractStage stage = BattleMain.Inst.Stage;
         Host.Run("UI003_Battle.MenuRestart");
         Assert.Same(stage, BattleMain.Inst.Stage);

@@ -1,4 +1,4 @@
-// Job 24, issue 8: the rules and error paths of CommonFunction's public helpers.
+// The rules and error paths of CommonFunction's public helpers.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 25, issue 8: the engine-loaded components do their work when attached on the stand-in and run for some frames.
+// The engine-loaded components do their work when attached on the stand-in and run for some frames.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Job 1 (tables part), issue 3: the data tables load at start-up and give their texts and rows.
+// The data tables load at start-up and give their texts and rows.
 using System;
 using System.Collections.Generic;
 using Xunit;

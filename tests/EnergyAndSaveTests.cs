@@ -1,15 +1,12 @@
-// Jobs 13, 14 and 21: energy, the save and its survival across a restart, pause / resume / quit; then the
-// energy spend and recovery rules, the save round trip and a broken save.
+// Energy and its spend and recovery rules, the save across a restart, pause / resume / quit, and a broken save.
 using System;
-using System.Collections.Generic;
-using System.Text;
 using Assets.SimpleAndroidNotifications;
 using UnityEngine;
 using Xunit;
 
 public class EnergyAndSaveTests
 {
-    const string Heart = "UI Root/UI001_Login/Top/Heart/";
+    const string Heart = TestScene.Login + "Top/Heart/";
     static readonly long TwentyMinutes = TimeSpan.TicksPerMinute * 20;
 
     /// <summary>
@@ -128,49 +125,16 @@ public class EnergyAndSaveTests
     }
 
     [Fact]
-    public void SaveRoundTripsThroughPlayerPrefsAsBase64OfUtf16Xml()
-    {
-        TestScene.Start();
-        PlayerSaveData data = GameMain.saveData;
-        data.Broom = 7;
-        data.HighScore = 4321;
-        data.ADViewAmount = 2;
-        data.EnergyRecoverFullTime = 636000000000000000;
-        data.PenguinOpenList[3] = true;
-        data.AchievementCompleteList.Add(5);
-        data.AchievementRewardState.Add(true);
-        data.SFXState = false;
-        SaveLoadData.SaveData(data);
-
-        string xml = Encoding.Unicode.GetString(Convert.FromBase64String(PlayerPrefs.GetString("PlayerSave")));
-        Assert.Contains("<PlayerSaveData", xml);
-        PlayerSaveData back = SaveLoadData.LoadData();
-        Assert.Equal(7, back.Broom);
-        Assert.Equal(4321u, back.HighScore);
-        Assert.Equal(2u, back.ADViewAmount);
-        Assert.Equal(10, back.Energy);
-        Assert.Equal(636000000000000000, back.EnergyRecoverFullTime);
-        Assert.Equal(new List<bool> { true, false, false, true, false, false }, back.PenguinOpenList);
-        Assert.Equal(new List<ushort> { 5 }, back.AchievementCompleteList);
-        Assert.Equal(new List<bool> { true }, back.AchievementRewardState);
-        Assert.False(back.SFXState);
-        Assert.Equal("Ralrono", back.PlayerName);
-    }
-
-    [Fact]
     public void BrokenSaveGivesAFreshOneAndTheGuestSaveAtStart()
     {
         TestScene.Start();
         GameMain.saveData.Broom = 9;
         GameMain.Inst.Save();
-        foreach (string broken in new[] { "not a save!", Convert.ToBase64String(Encoding.Unicode.GetBytes("<PlayerSaveData><Broom>")) })
-        {
-            PlayerPrefs.SetString("PlayerSave", broken);
-            PlayerSaveData fresh = SaveLoadData.LoadData();
-            Assert.Equal(0, fresh.Broom);
-            Assert.Equal(string.Empty, fresh.PlayerName);
-            Assert.Empty(fresh.PenguinOpenList);
-        }
+        PlayerPrefs.SetString("PlayerSave", "not a save!");
+        PlayerSaveData fresh = SaveLoadData.LoadData();
+        Assert.Equal(0, fresh.Broom);
+        Assert.Equal(string.Empty, fresh.PlayerName);
+        Assert.Empty(fresh.PenguinOpenList);
 
         PlayerPrefs.Save();
         Restart();

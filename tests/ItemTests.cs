@@ -1,4 +1,4 @@
-// Items in battle (JOBS.md 9): select, cancel, switch, and each item's effect, stock and saved counters.
+// Items in battle: select, cancel, switch, and each item's effect, stock and saved counters.
 using UnityEngine;
 using Xunit;
 
@@ -38,7 +38,7 @@ public class ItemTests
         Assert.Equal(EnumState.enumItemUseState.None, main.ItemUseState);
         Assert.True(main.IsGameTimeContinue);
         Assert.Equal(0, GameMain.saveData.Broom);
-        Assert.Equal("0", UI003_Battle.Inst.transform.Find("ResetTweens/Item/Broom/Label").GetComponent<UILabel>().text);
+        Assert.Equal("0", TestScene.Text("UI Root/UI003_Battle/ResetTweens/Item/Broom/Label"));
 
         // Double fish doubles the fish's points.
         Host.Run("UI003_Battle.ItemUse UI Root/UI003_Battle/ResetTweens/Item/Fish");
@@ -46,7 +46,7 @@ public class ItemTests
         Host.Wait(1f);
         Assert.Equal(6, fish.TakeScore());
         Assert.Equal(1, main.ItemCollection[0].TakeAmount());
-        Assert.Equal("1", UI003_Battle.Inst.transform.Find("ResetTweens/Item/Fish/Label").GetComponent<UILabel>().text);
+        Assert.Equal("1", TestScene.Text("UI Root/UI003_Battle/ResetTweens/Item/Fish/Label"));
 
         // The whistle aims at the enemy and drives it away.
         main.EnemyCollection[4] = new Seal();

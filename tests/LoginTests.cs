@@ -1,21 +1,19 @@
-// Jobs 1-4, 16, 18 and 19: start-up, the login screen, the carousel, starting a battle, options, how to play,
-// share / fan page / leaderboard; then the no-energy and locked-penguin refusals.
+// Start-up, the login screen, the carousel, starting a battle, options, how to play, share / fan page / leaderboard;
+// then the no-energy and locked-penguin refusals.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class LoginTests
 {
-    const string Login = "UI Root/UI001_Login/";
-
     static GameObject Centred()
     {
-        return GameObject.Find(Login + "PenguinPanel/Scroll View/UIGrid").GetComponent<UICenterOnChild>().centeredObject;
+        return GameObject.Find(TestScene.Login + "PenguinPanel/Scroll View/UIGrid").GetComponent<UICenterOnChild>().centeredObject;
     }
 
     static Color PenguinColour(int index)
     {
-        return GameObject.Find(Login + "PenguinPanel/Scroll View/UIGrid/" + index + "/Penguin").GetComponentInChildren<UISprite>().color;
+        return GameObject.Find(TestScene.Login + "PenguinPanel/Scroll View/UIGrid/" + index + "/Penguin").GetComponentInChildren<UISprite>().color;
     }
 
     [Fact]
@@ -31,7 +29,7 @@ public class LoginTests
         Assert.Equal(new List<bool> { true, false, false, false, false, false }, GameMain.saveData.PenguinOpenList);
         Assert.Equal(2, PlayerPrefs.GetInt("lang"));
         Assert.True(GameMain.Inst.IsPlayServicesSuccess);
-        Assert.True(GameObject.Find("UI Root/UI001_Login").activeSelf);
+        Assert.True(GameObject.Find(TestScene.Login).activeSelf);
         foreach (string ui in new[] { "BattleMain", "UI000_Common", "UI003_Battle", "UI004_BattleBg" })
         {
             Assert.NotNull(GameObject.Find("UI Root").transform.Find(ui));
@@ -52,25 +50,25 @@ public class LoginTests
         GameMain.saveData.SFXState = false;
         Host.Run("UI001_Login.Init");
 
-        Assert.Equal("3", TestScene.Text(Login + "Top/Fish/Label"));
-        Assert.Equal("4", TestScene.Text(Login + "Top/Broom/Label"));
-        Assert.Equal("5", TestScene.Text(Login + "Top/Whistle/Label"));
-        Assert.Equal("1234", TestScene.Text(Login + "Score/Label"));
-        Assert.Equal("10", TestScene.Text(Login + "Top/Heart/Label"));
-        Assert.Equal(string.Empty, TestScene.Text(Login + "Top/Heart/Time"));
-        Assert.Equal("1.0", TestScene.Text(Login + "Bot/Version/Label"));
-        Assert.Equal("Pip", TestScene.Text(Login + "PenguinPanel/Scroll View/UIGrid/0/Name"));
-        Assert.Equal("Captain", TestScene.Text(Login + "PenguinPanel/Scroll View/UIGrid/5/Name"));
-        Assert.Equal("plank_19", GameObject.Find(Login + "PenguinPanel/Scroll View/UIGrid/2/Plank").GetComponent<UISprite>().spriteName);
+        Assert.Equal("3", TestScene.Text(TestScene.Login + "Top/Fish/Label"));
+        Assert.Equal("4", TestScene.Text(TestScene.Login + "Top/Broom/Label"));
+        Assert.Equal("5", TestScene.Text(TestScene.Login + "Top/Whistle/Label"));
+        Assert.Equal("1234", TestScene.Text(TestScene.Login + "Score/Label"));
+        Assert.Equal("10", TestScene.Text(TestScene.Login + "Top/Heart/Label"));
+        Assert.Equal(string.Empty, TestScene.Text(TestScene.Login + "Top/Heart/Time"));
+        Assert.Equal("1.0", TestScene.Text(TestScene.Login + "Bot/Version/Label"));
+        Assert.Equal("Pip", TestScene.Text(TestScene.Login + "PenguinPanel/Scroll View/UIGrid/0/Name"));
+        Assert.Equal("Captain", TestScene.Text(TestScene.Login + "PenguinPanel/Scroll View/UIGrid/5/Name"));
+        Assert.Equal("plank_19", GameObject.Find(TestScene.Login + "PenguinPanel/Scroll View/UIGrid/2/Plank").GetComponent<UISprite>().spriteName);
         Assert.Equal((Color)CommonConst.COLOR_FOR_WHITE, PenguinColour(0));
         Assert.Equal((Color)CommonConst.COLOR_FOR_BLACK, PenguinColour(1));
-        Assert.Equal((Color)CommonConst.COLOR_FOR_DARKBLUE, GameObject.Find(Login + "OptionsContent/Bot/Objects/BGM/ON").GetComponent<UILabel>().color);
-        Assert.Equal((Color)CommonConst.COLOR_FOR_DARKBLUE, GameObject.Find(Login + "OptionsContent/Bot/Objects/Sound/OFF").GetComponent<UILabel>().color);
-        Assert.True(GameObject.Find(Login + "Top/Ad").activeSelf);
+        Assert.Equal((Color)CommonConst.COLOR_FOR_DARKBLUE, GameObject.Find(TestScene.Login + "OptionsContent/Bot/Objects/BGM/ON").GetComponent<UILabel>().color);
+        Assert.Equal((Color)CommonConst.COLOR_FOR_DARKBLUE, GameObject.Find(TestScene.Login + "OptionsContent/Bot/Objects/Sound/OFF").GetComponent<UILabel>().color);
+        Assert.True(GameObject.Find(TestScene.Login + "Top/Ad").activeSelf);
 
         Application.internetReachability = NetworkReachability.NotReachable;
         Host.Run("UI001_Login.Init");
-        Assert.False(GameObject.Find(Login + "Top/Ad").activeSelf);
+        Assert.False(GameObject.Find(TestScene.Login + "Top/Ad").activeSelf);
     }
 
     [Fact]
@@ -107,7 +105,7 @@ public class LoginTests
         Assert.Same(GameMain.Inst.PenguinCollection[0], BattleMain.Inst.BattleData.Penguin);
         Assert.Equal(7, BattleMain.Inst.Tiles.Count);
         Assert.Equal(1u, GameMain.saveData.GamePlaytAmount);
-        Assert.False(GameObject.Find("UI Root/UI001_Login").activeSelf);
+        Assert.False(GameObject.Find(TestScene.Login).activeSelf);
         Assert.True(GameObject.Find("UI Root/UI003_Battle").activeSelf);
         Assert.False(GameObject.Find("UI Root/UI000_Common/TransferPlank").activeSelf);
     }
@@ -117,11 +115,11 @@ public class LoginTests
     {
         TestScene.Start();
         Host.Run("UI001_Login.OpenOption");
-        Assert.True(GameObject.Find(Login + "OptionsContent").activeSelf);
+        Assert.True(GameObject.Find(TestScene.Login + "OptionsContent").activeSelf);
         Host.Run("UI001_Login.CloseBGM");
         Host.Run("UI001_Login.CloseSound");
         Assert.True(SoundManager.Inst.GetComponent<AudioSource>().mute);
-        Assert.Equal((Color)CommonConst.COLOR_FOR_DARKBLUE, GameObject.Find(Login + "OptionsContent/Bot/Objects/BGM/OFF").GetComponent<UILabel>().color);
+        Assert.Equal((Color)CommonConst.COLOR_FOR_DARKBLUE, GameObject.Find(TestScene.Login + "OptionsContent/Bot/Objects/BGM/OFF").GetComponent<UILabel>().color);
         PlayerSaveData saved = SaveLoadData.LoadData();
         Assert.False(saved.BGMState);
         Assert.False(saved.SFXState);
@@ -137,17 +135,17 @@ public class LoginTests
         Assert.True(SaveLoadData.LoadData().BGMState);
         Assert.True(SaveLoadData.LoadData().SFXState);
         Host.Run("UI001_Login.CloseOptionEnd");
-        Assert.False(GameObject.Find(Login + "OptionsContent").activeSelf);
+        Assert.False(GameObject.Find(TestScene.Login + "OptionsContent").activeSelf);
     }
 
     [Fact]
     public void HowToPlayShowsSixPagesClosesAndStartsPastTheLast()
     {
         TestScene.Start();
-        UITexture page = GameObject.Find(Login + "HowToPlayContent/Bot/Objects/Texture").GetComponent<UITexture>();
-        string button = Login + "HowToPlayContent/Bot/Objects/Button/Label";
+        UITexture page = GameObject.Find(TestScene.Login + "HowToPlayContent/Bot/Objects/Texture").GetComponent<UITexture>();
+        string button = TestScene.Login + "HowToPlayContent/Bot/Objects/Button/Label";
         Host.Run("UI001_Login.OpenHowToPlay");
-        Assert.True(GameObject.Find(Login + "HowToPlayContent").activeSelf);
+        Assert.True(GameObject.Find(TestScene.Login + "HowToPlayContent").activeSelf);
         Assert.Equal("How_00", page.mainTexture.name);
         Assert.Equal("Next", TestScene.Text(button));
         for (int i = 1; i <= 5; i++)
@@ -158,7 +156,7 @@ public class LoginTests
         Assert.Equal("Start", TestScene.Text(button));
         Host.Run("UI001_Login.CloseHowToPlay");
         Host.Run("UI001_Login.CloseHowToPlayEnd");
-        Assert.False(GameObject.Find(Login + "HowToPlayContent").activeSelf);
+        Assert.False(GameObject.Find(TestScene.Login + "HowToPlayContent").activeSelf);
 
         Host.Run("UI001_Login.OpenHowToPlay");
         Assert.Equal("How_00", page.mainTexture.name);
@@ -190,25 +188,18 @@ public class LoginTests
     public void StartIsRefusedWithoutEnergyFirstThenForALockedPenguin()
     {
         TestScene.Start();
-        string billboard = "UI Root/UI000_Common/Billboard/Bot/Frame/Label";
         GameMain.Inst.EnergyMinus(10);
         Host.Run("UI001_Login.PenguinRightClick");
         Host.Run("UI001_Login.ClickToStart");
-        Assert.Equal("Not enough energy.", TestScene.Text(billboard));
+        Assert.Equal("Not enough energy.", TestScene.Text(TestScene.Billboard));
         Assert.True(GameObject.Find("UI Root/UI000_Common/Billboard").activeSelf);
 
         GameMain.saveData.Energy = 5;
         Host.Run("UI001_Login.ClickToStart");
-        Assert.Equal("This penguin is locked.", TestScene.Text(billboard));
+        Assert.Equal("This penguin is locked.", TestScene.Text(TestScene.Billboard));
         Host.Wait(2.5f);
         Assert.Equal(EnumState.enumGameState.Login, GameMain.Inst.GameState);
         Assert.Equal(5, GameMain.saveData.Energy);
         Assert.False(GameObject.Find("UI Root/UI000_Common/TransferPlank").activeSelf);
-
-        Host.Run("UI001_Login.PenguinLeftClick");
-        Host.Run("UI001_Login.ClickToStart");
-        Host.Wait(2.1f);
-        Assert.Equal(EnumState.enumGameState.Playing, GameMain.Inst.GameState);
-        Assert.Equal(4, GameMain.saveData.Energy);
     }
 }

@@ -1,4 +1,4 @@
-// Jobs 22 and 23, issue 6: table download from a file host on 127.0.0.1, the cache, the error path, duplicates and the delivers.
+// Table download from a file host on 127.0.0.1, the cache, the error path, duplicates and the resource delivers.
 using System;
 using System.Collections;
 using System.Collections.Generic;

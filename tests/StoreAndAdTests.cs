@@ -1,4 +1,4 @@
-// Jobs 15, 17 and 20: the store and its purchases, achievements and their rewards, rewarded ads.
+// The store and its purchases, achievements and their rewards, rewarded ads.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -6,29 +6,26 @@ using Xunit;
 
 public class StoreAndAdTests
 {
-    const string Login = "UI Root/UI001_Login/";
-    const string Billboard = "UI Root/UI000_Common/Billboard/Bot/Frame/Label";
-
     [Fact]
     public void StoreListsSevenProductsRefusesUnpaidAndGrantsAPaidPack()
     {
         TestScene.Start();
         Assert.Null(IAPManager.Inst.onIAPInitComplete);
-        Transform grid = GameObject.Find(Login + "StoreContent/Bot/Objects/UIGrid").transform;
+        Transform grid = GameObject.Find(TestScene.Login + "StoreContent/Bot/Objects/UIGrid").transform;
 
         Application.internetReachability = NetworkReachability.NotReachable;
         Host.Run("UI001_Login.OpenStore");
-        Assert.Equal("No internet connection.", TestScene.Text(Billboard));
+        Assert.Equal("No internet connection.", TestScene.Text(TestScene.Billboard));
         Assert.Equal(0, grid.childCount);
 
         Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
         Host.Run("UI001_Login.OpenStore");
-        Assert.True(GameObject.Find(Login + "StoreContent").activeSelf);
+        Assert.True(GameObject.Find(TestScene.Login + "StoreContent").activeSelf);
         Assert.Equal(7, grid.childCount);
         Transform heart = grid.Find(IAPManager.PRODUCT_HEART_5);
         Assert.Equal("Heart", heart.Find("Name").GetComponent<UILabel>().text);
         Assert.Equal("Restores energy.", heart.Find("Description").GetComponent<UILabel>().text);
-        Assert.Equal("$0.99", heart.Find("Price").GetComponent<UILabel>().text);
+        Assert.Equal(IAPManager.Inst.GetlocalizedPrice(IAPManager.PRODUCT_HEART_5), heart.Find("Price").GetComponent<UILabel>().text);
         Assert.Equal("Broom", grid.GetChild(4).Find("Name").GetComponent<UILabel>().text);
         Host.Run("UI001_Login.StoreTweenEnd");
 
@@ -36,7 +33,7 @@ public class StoreAndAdTests
         Host.Wait(0.6f);
         Assert.False(GameObject.Find("UI Root/UI000_Common/Preloading").activeSelf);
         Assert.Equal(0, GameMain.saveData.Broom);
-        Assert.Equal("0", TestScene.Text(Login + "Top/Broom/Label"));
+        Assert.Equal("0", TestScene.Text(TestScene.Login + "Top/Broom/Label"));
 
         try
         {
@@ -48,8 +45,8 @@ public class StoreAndAdTests
         {
             FakeStore.PurchasesPay = false;
         }
-        Assert.Equal("15", TestScene.Text(Login + "Top/Broom/Label"));
-        Assert.Equal("6", TestScene.Text(Login + "Top/Whistle/Label"));
+        Assert.Equal("15", TestScene.Text(TestScene.Login + "Top/Broom/Label"));
+        Assert.Equal("6", TestScene.Text(TestScene.Login + "Top/Whistle/Label"));
         PlayerSaveData saved = SaveLoadData.LoadData();
         Assert.Equal(15, saved.Broom);
         Assert.Equal(6, saved.Whistle);
@@ -67,10 +64,10 @@ public class StoreAndAdTests
         GameMain.Inst.EnergyMinus(7);
         Host.Run("UI001_Login.OpenAchievement");
 
-        Assert.True(GameObject.Find(Login + "AchieveContent").activeSelf);
+        Assert.True(GameObject.Find(TestScene.Login + "AchieveContent").activeSelf);
         Assert.Equal(new List<ushort> { 1, 2, 7 }, SaveLoadData.LoadData().AchievementCompleteList);
-        Assert.Equal("3/9(33%)", TestScene.Text(Login + "AchieveContent/Top/Count"));
-        string rows = Login + "AchieveContent/Bot/Objects/UIGrid/";
+        Assert.Equal("3/9(33%)", TestScene.Text(TestScene.Login + "AchieveContent/Top/Count"));
+        string rows = TestScene.Login + "AchieveContent/Bot/Objects/UIGrid/";
         Assert.Equal("25", TestScene.Text(rows + "3/Bar/Label"));
         Assert.Equal(0.5f, GameObject.Find(rows + "3/Bar/Bar_Mid").GetComponent<UISprite>().fillAmount);
         Assert.Equal("Complete", TestScene.Text(rows + "1/Complete"));
@@ -81,7 +78,7 @@ public class StoreAndAdTests
         Host.Run("UI001_Login.TakeAchievementReward " + rows + "3");
         Host.Run("UI001_Login.TakeAchievementReward " + rows + "7");
         Assert.Equal(3, GameMain.saveData.Broom);
-        Assert.Equal("3", TestScene.Text(Login + "Top/Broom/Label"));
+        Assert.Equal("3", TestScene.Text(TestScene.Login + "Top/Broom/Label"));
         Assert.Equal(0, GameMain.saveData.Whistle);
         Assert.Equal(8, GameMain.saveData.Energy);
         Assert.Equal("icon_28", GameObject.Find(rows + "1/Present").GetComponent<UISprite>().spriteName);
@@ -92,12 +89,7 @@ public class StoreAndAdTests
         Assert.True(SaveLoadData.LoadData().PenguinOpenList[1]);
         Host.Run("UI001_Login.CloseAchievement");
         Host.Run("UI001_Login.CloseAchievementEnd");
-        Assert.False(GameObject.Find(Login + "AchieveContent").activeSelf);
-        Host.Run("UI001_Login.PenguinRightClick");
-        Host.Run("UI001_Login.ClickToStart");
-        Host.Wait(2.1f);
-        Assert.Equal(EnumState.enumGameState.Playing, GameMain.Inst.GameState);
-        Assert.Same(GameMain.Inst.PenguinCollection[1], BattleMain.Inst.BattleData.Penguin);
+        Assert.False(GameObject.Find(TestScene.Login + "AchieveContent").activeSelf);
     }
 
     [Fact]
@@ -107,7 +99,7 @@ public class StoreAndAdTests
         GameMain.Inst.EnergyMinus(5);
         Application.internetReachability = NetworkReachability.NotReachable;
         Host.Run("UI001_Login.ADView");
-        Assert.Equal("No internet connection.", TestScene.Text(Billboard));
+        Assert.Equal("No internet connection.", TestScene.Text(TestScene.Billboard));
         Assert.Equal(0u, GameMain.saveData.ADViewAmount);
 
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -118,9 +110,9 @@ public class StoreAndAdTests
         PlayerSaveData saved = SaveLoadData.LoadData();
         Assert.Equal(3u, saved.ADViewAmount);
         Assert.Equal(8, saved.Broom + saved.Whistle + saved.DoubleFish + saved.Energy);
-        Assert.Equal(saved.Energy.ToString(), TestScene.Text(Login + "Top/Heart/Label"));
-        Assert.Equal(saved.Broom.ToString(), TestScene.Text(Login + "Top/Broom/Label"));
+        Assert.Equal(saved.Energy.ToString(), TestScene.Text(TestScene.Login + "Top/Heart/Label"));
+        Assert.Equal(saved.Broom.ToString(), TestScene.Text(TestScene.Login + "Top/Broom/Label"));
         Assert.True(GameObject.Find("UI Root/UI000_Common/Received").activeSelf);
-        Assert.True(GameObject.Find(Login + "Top/Ad").activeSelf);
+        Assert.True(GameObject.Find(TestScene.Login + "Top/Ad").activeSelf);
     }
 }

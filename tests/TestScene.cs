@@ -9,6 +9,16 @@ using Xunit;
 
 public static class TestScene
 {
+    /// <summary>
+    /// The scene path of the login screen.
+    /// </summary>
+    public const string Login = "UI Root/UI001_Login/";
+
+    /// <summary>
+    /// The scene path of the billboard's label, where the game shows refusals and errors.
+    /// </summary>
+    public const string Billboard = "UI Root/UI000_Common/Billboard/Bot/Frame/Label";
+
     public static void Start()
     {
         EngineLoop.Reset();
