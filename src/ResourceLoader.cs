@@ -144,6 +144,13 @@ public class ResourceLoader
         WWW com = new WWW(path);
         yield return com;
 
+        if (!string.IsNullOrEmpty(com.error))
+        {
+            CommonFunction.DebugError("Download failed: " + path + " " + com.error);
+            com.Dispose();
+            yield break;
+        }
+
         text = com.text;
         com.Dispose();
         com = null;
@@ -165,6 +172,13 @@ public class ResourceLoader
 
         WWW com2 = new WWW(path_info);
         yield return com2;
+
+        if (!string.IsNullOrEmpty(com2.error))
+        {
+            CommonFunction.DebugError("Download failed: " + path_info + " " + com2.error);
+            com2.Dispose();
+            yield break;
+        }
 
         text2 = com2.text;
         com2.Dispose();
@@ -199,6 +213,7 @@ public class ResourceLoader
         {
             fileReader = new StreamReader(fileName);
             string LocalText = fileReader.ReadToEnd();
+            fileReader.Close();
             UpdateFileInfoList localInfoList = DataUtility.DeserializeObject<UpdateFileInfoList>(LocalText);
 
             if (localInfoList.Datas.Count != UpdateInfoList.Datas.Count)    // 檔案數量不對
@@ -227,6 +242,7 @@ public class ResourceLoader
                         {
                             fileTxtReader = new StreamReader(filePath);
                             string allText = fileTxtReader.ReadToEnd();
+                            fileTxtReader.Close();
                             DataTableManager.Instance.LoadIntoTable(EnumClassValue.GetEnumDataTables(UpdateInfoList.Datas[ie].FileName), allText);
                         }
                         else                                                                    // Local File not exist.  Add to download List
@@ -243,7 +259,6 @@ public class ResourceLoader
             if (DataList.Count > 0)                             //更新項目 存入update_info        
             {
                 CommonFunction.DebugMsg ("偵測到更新  寫入update_info.xml " );
-                fileReader.Close();
                 StreamWriter fileWriter = null;
                 fileWriter = File.CreateText(fileName);                 // file in Hard disk
                 fileWriter.WriteLine(text2);
@@ -313,6 +328,13 @@ public class ResourceLoader
                     }
                     else
                     {
+                        // update_info.xml already lists the new version, so an older cached file is
+                        // dropped to be downloaded again on the next update.
+                        string fileName = Application.persistentDataPath + "/" + info.FileName + ".json";
+                        if (IsInsideFolder(Application.persistentDataPath, fileName))
+                        {
+                            File.Delete(fileName);
+                        }
                         DataTableManager.Instance.LoadTableError(tableName, error);
                     }
 

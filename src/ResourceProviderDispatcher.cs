@@ -54,6 +54,7 @@ class ResourceProviderDispatcher
         }
 
         this._fileServerGroup = config;
+        this._defaultGameFile = null;
 
         List<FileHostInfo> fileList = new List<FileHostInfo>();
 
@@ -78,6 +79,11 @@ class ResourceProviderDispatcher
                     fileList.Add(this._fileServerGroup.ServerList[i]);
                 }
             }
+        }
+        if (fileList.Count == 0)
+        {
+            CommonFunction.DebugMsg("ResourceProviderDispatcher no game file server");
+            return;
         }
         this._defaultGameFile = fileList[UnityEngine.Random.Range(0, fileList.Count)];
 

@@ -18,6 +18,9 @@ public class ResourceDownloadTests
     readonly Dictionary<string, string> files = new Dictionary<string, string>();
     readonly List<string> requests = new List<string>();
 
+    // The log lines of the latest Run.
+    List<string> log;
+
     [Fact]
     public void TableIsDownloadedCachedThenLoadedFromCacheUntilItsVersionChanges()
     {
@@ -38,10 +41,12 @@ public class ResourceDownloadTests
             Assert.Equal(2, Count("/chess/update_info.xml"));
             Assert.Equal(1, Count(TablePath));
 
-            // A newer version is downloaded again.
+            // A newer version is downloaded again, and asked for once more after that download failed.
+            SetServed("stringtable", 2, null);
+            Run(() => DataTableManager.Instance.FileStates[EnumDataTables.StringTable] == ReadDataState.Error);
             SetServed("stringtable", 2, "Served v2");
             Run(() => DataTableManager.GetTableString(4018) == "Served v2");
-            Assert.Equal(2, Count(TablePath));
+            Assert.Equal(3, Count(TablePath));
         }
         finally
         {
@@ -82,6 +87,36 @@ public class ResourceDownloadTests
         Assert.False(recorder.AddItem(Process("ui/a.png")));
         Assert.True(recorder.AddItem(Process("ui/b.png")));
         Assert.Equal(2, recorder.ItemNum);
+    }
+
+    [Fact]
+    public void AFailedListStopsTheUpdateAndAListWithoutGameFileServerStillRuns()
+    {
+        TestScene.Start();
+        HttpListener listener = Serve();
+        try
+        {
+            SetServed("stringtable", 1, "Served v1");
+            files.Remove("/chess/update_info.xml");
+            Run(() => log.Exists(line => line.StartsWith("Download failed: ")));
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "update_info.xml")));
+
+            files.Remove("/chess/filehostlist.xml");
+            ResourceStation station = Run(() => log.Exists(line => line.StartsWith("Download failed: ")));
+            Assert.False(station.IsFTPListLoaded);
+            Assert.Equal(1, Count("/chess/update_info.xml"));
+
+            // With no game file server the tables are asked of no host and take the error path.
+            files["/chess/filehostlist.xml"] = "<?xml version=\"1.0\"?><FileServerGroup><ServerList /></FileServerGroup>";
+            SetServed("stringtable", 1, "Served v1");
+            station = Run(() => DataTableManager.Instance.FileStates[EnumDataTables.StringTable] == ReadDataState.Error);
+            Assert.True(station.IsFTPListLoaded);
+            Assert.Equal(0, Count(TablePath));
+        }
+        finally
+        {
+            Stop(listener);
+        }
     }
 
     [Fact]
@@ -145,10 +180,10 @@ public class ResourceDownloadTests
     /// <summary>
     /// Starts a download of the update info on a new station and runs frames until done holds.
     /// </summary>
-    static ResourceStation Run(Func<bool> done)
+    ResourceStation Run(Func<bool> done)
     {
         ResourceStation station = new ResourceStation();
-        List<string> log = TestScene.CaptureLog();
+        log = TestScene.CaptureLog();
         station.DownloadUpdateInfo();
         for (int i = 0; i < 1000 && !done(); i++)
         {
