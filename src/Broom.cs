@@ -38,7 +38,10 @@ public class Broom : AbstractItem
                 del.Add(() =>
                 {
                     fx = ParticlePool.Inst.LoadParticle(18);
-                    fx.PlayNormal(Tile.transform.position);
+                    if (fx != null)
+                    {
+                        fx.PlayNormal(Tile.transform.position);
+                    }
 
                     Tile = CommonFunction.CommonReplaceTile<AbstractTile, NormalTile>(MapTiles, Tile, Tile, Tile as NormalTile);
                     Tile.ReviewUI();

@@ -36,7 +36,10 @@ public class DoubleFish : AbstractItem
                 del.Add(() =>
                 {
                     fx = ParticlePool.Inst.LoadParticle(16);
-                    fx.PlayNormal(Tile.transform.position);
+                    if (fx != null)
+                    {
+                        fx.PlayNormal(Tile.transform.position);
+                    }
                     // Doubles the score stored in the tile data, for example 3 becomes 6.
                     Tile.ChangeTile(Tile.GetTileData().Score * 2);
                     Tile.ReviewUI();

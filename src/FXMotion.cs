@@ -10,6 +10,11 @@ public class FXMotion : MonoBehaviour
 
     public float MoveTime = 1.0f;
 
+    /// <summary>
+    /// Called once when the current line motion ends.
+    /// </summary>
+    private EventDelegate.Callback completeCallback;
+
     public FXMotion()
     {
     }
@@ -70,9 +75,10 @@ public class FXMotion : MonoBehaviour
         transform.position = from.position;
 
         gameObject.SetActive(true);
+        path.Clear();
+        path.Add(from.position);
+        path.Add(to.position);
         float speedBase = 0.4f;
-        // This overload does not clear or fill path, so it moves along whatever points are left
-        // from the previous call.
         iTween.MoveTo(gameObject, iTween.Hash("path", path.ToArray(), "time", speedBase * MoveTime, "orienttopath", false, "looktime", 0.0f,
              "easetype", iTween.EaseType.linear, "oncomplete", "Complete", "oncompletetarget", gameObject));
     }
@@ -83,12 +89,23 @@ public class FXMotion : MonoBehaviour
         path.Clear();
         path.Add(from.position);
         transform.LookAt(to);
-        // The target keeps the start height, so the motion stays flat; ev is not used.
+        completeCallback = ev;
+        // The target keeps the start height, so the motion stays flat; ev is called at its end.
         path.Add(new Vector3(to.position.x, from.position.y, to.position.z));
 
         float speedBase = 1f;
         iTween.MoveTo(gameObject, iTween.Hash("path", path.ToArray(), "time", speedBase * MoveTime, "orienttopath", false, "looktime", 0.0f,
              "easetype", iTween.EaseType.linear, "oncomplete", "Complete", "oncompletetarget", gameObject));
+    }
+
+    void Complete()
+    {
+        EventDelegate.Callback callback = completeCallback;
+        completeCallback = null;
+        if (callback != null)
+        {
+            callback();
+        }
     }
 
     public void PlayNormal(Vector3 pos)

@@ -361,8 +361,8 @@ public class GameMain : MonoBehaviour
         // Every point spent adds 20 minutes to the full-recovery time, counting from now if that
         // time has already passed. Example: spending 2 times from full gives now + 40 min.
         if (saveData.EnergyRecoverFullTime <= System.DateTime.Now.Ticks)
-            saveData.EnergyRecoverFullTime = System.DateTime.Now.Ticks + (long)TimeSpan.TicksPerMinute * 20;
-        else saveData.EnergyRecoverFullTime += (long)TimeSpan.TicksPerMinute * 20;
+            saveData.EnergyRecoverFullTime = System.DateTime.Now.Ticks + (long)TimeSpan.TicksPerMinute * 20 * value;
+        else saveData.EnergyRecoverFullTime += (long)TimeSpan.TicksPerMinute * 20 * value;
         saveData.Energy -= value;
         GameMain.Inst.Save();
     }

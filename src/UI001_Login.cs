@@ -699,10 +699,10 @@ public class UI001_Login : AbstractUI {
 
 	public void HowToPlayNext() {
 		SoundManager.Inst.PlaySFX("Sound/SFX/btn_click");
-		HowToPlayIndex++;
-		HowToPlayTexture.mainTexture = CommonFunction.LoadTextureAsset("Texture/HowToPlay/How_" + HowToPlayIndex.ToString("00"));
-		// Index 5 is the final page, so its button reads "Start". Pressing it again at 6 runs the
-		// normal start checks.
+		HowToPlayIndex = Math.Min(HowToPlayIndex + 1, 6);
+		HowToPlayTexture.mainTexture = CommonFunction.LoadTextureAsset("Texture/HowToPlay/How_" + Math.Min(HowToPlayIndex, 5).ToString("00"));
+		// Index 5 is the final page, so its button reads "Start". Pressing it runs the normal start
+		// checks at 6, which stays the index, so a refused start can be pressed again.
 		if (HowToPlayIndex == 5) {
 			HowToPlayLabel.text = "Start";
 		} else if (HowToPlayIndex == 6) {

@@ -1,4 +1,4 @@
-// Stand-in for the iTween library: Hash, MoveTo, MoveBy and RotateBy as linear motions run in Update (delay, pingPong loop).
+// Stand-in for the iTween library: Hash, MoveTo, MoveBy and RotateBy as linear motions run in Update (delay, pingPong loop, oncomplete message).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -27,6 +27,8 @@ public class iTween : MonoBehaviour
     bool started;
     Vector3 startPosition;
     Quaternion startRotation;
+    string onComplete;
+    GameObject onCompleteTarget;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -72,6 +74,8 @@ public class iTween : MonoBehaviour
         tween.time = Read(args, "time", 1f);
         tween.delay = Read(args, "delay", 0f);
         tween.pingPong = string.Equals(Convert.ToString(args["looptype"]), "pingPong", StringComparison.OrdinalIgnoreCase);
+        tween.onComplete = args["oncomplete"] as string;
+        tween.onCompleteTarget = args["oncompletetarget"] as GameObject ?? target;
         return tween;
     }
 
@@ -111,6 +115,13 @@ public class iTween : MonoBehaviour
         if (!pingPong && run >= time)
         {
             Destroy(this);
+            if (onComplete != null)
+            {
+                foreach (Component component in onCompleteTarget.Components.ToArray())
+                {
+                    EngineLoop.Send(component, onComplete);
+                }
+            }
         }
     }
 

@@ -1,4 +1,4 @@
-// The battle rules: row clearing, level-up demand, game end, garbage target, enemies, item refusals.
+// The battle rules: row clearing, level-up demand, game end, garbage target, enemies, item refusals, effect lines.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -42,6 +42,27 @@ public class BattleRuleTests
             Main.Stage.Scoring(false);
         }
         SetRows(0, 0);
+    }
+
+    [Fact]
+    public void EffectLinesMoveToTheirTargetAndCallBackAtTheEnd()
+    {
+        TestScene.Start();
+        FXMotion fx = new GameObject("Line").AddComponent<FXMotion>();
+        Transform from = new GameObject("From").transform;
+        Transform to = new GameObject("To").transform;
+        to.position = new Vector3(4f, 2f, 3f);
+        fx.PlayLine(from, to);
+        Host.Wait(0.5f);
+        Assert.Equal(to.position, fx.transform.position);
+
+        bool called = false;
+        fx.PlayLine(from, to, () => called = true);
+        Host.Wait(0.9f);
+        Assert.False(called);
+        Host.Wait(0.2f);
+        Assert.True(called);
+        Assert.Equal(new Vector3(4f, 0f, 3f), fx.transform.position);
     }
 
     [Fact]

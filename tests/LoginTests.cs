@@ -138,7 +138,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void HowToPlayShowsSixPagesClosesAndStartsPastTheLast()
+    public void HowToPlayShowsSixPagesClosesAndStartsFromTheLast()
     {
         TestScene.Start();
         UITexture page = GameObject.Find(TestScene.Login + "HowToPlayContent/Bot/Objects/Texture").GetComponent<UITexture>();
@@ -159,10 +159,15 @@ public class LoginTests
 
         Host.Run("UI001_Login.OpenHowToPlay");
         Assert.Equal("How_00", page.mainTexture.name);
+        GameMain.Inst.EnergyMinus(10);
         for (int i = 0; i < 6; i++)
         {
             Host.Run("UI001_Login.HowToPlayNext");
         }
+        Assert.Equal(DataTableManager.GetTableString(4018), TestScene.Text(TestScene.Billboard));
+        Assert.Equal("How_05", page.mainTexture.name);
+        GameMain.saveData.Energy = 10;
+        Host.Run("UI001_Login.HowToPlayNext");
         Host.Wait(2.1f);
         Assert.Equal(EnumState.enumGameState.Playing, GameMain.Inst.GameState);
         Assert.Equal(9, GameMain.saveData.Energy);
