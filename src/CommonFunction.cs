@@ -350,10 +350,7 @@ public class CommonFunction : MonoBehaviour {
     public static T CommonRandomEnumValue<T>()
     {
         var values = Enum.GetValues(typeof(T));
-        // A new System.Random is created on each call and seeded from the clock, so calls made
-        // close together can return the same value.
-        System.Random random = new System.Random();
-        return (T)values.GetValue(random.Next(values.Length));
+        return (T)values.GetValue(UnityEngine.Random.Range(0, values.Length));
     }
     
     public static GameObject LoadGameObject(string path, string modelname)
@@ -554,7 +551,7 @@ public class CommonFunction : MonoBehaviour {
             // or empty list.
             for (int i = firstIndex; i < dataList.Count; ++i)
             {
-                builder.AppendFormat("{0}[{1}] =\n{2}", listName, i, dataList[i]);
+                builder.AppendFormat("{0}[{1}] =\n{2}\n", listName, i, dataList[i]);
             }
             builder.Append("********************************\n");
         }
@@ -604,14 +601,15 @@ public class CommonFunction : MonoBehaviour {
 
     public static string GetProjectPath()
     {
-        string ProjectPath = string.Empty;
+        string ProjectPath = Directory.GetCurrentDirectory();
 
         if (!Application.isEditor)
         {
             return string.Empty;
         }
 
-        // Outside the editor the result is empty. In the editor it is always "/".
+        // Outside the editor the result is empty. In the editor it is the working folder, which
+        // the editor sets to the project's, ending in "/".
         if (!ProjectPath.EndsWith(Path.AltDirectorySeparatorChar.ToString()))
         {
             ProjectPath += Path.AltDirectorySeparatorChar;
@@ -712,15 +710,13 @@ public class CommonFunction : MonoBehaviour {
         if (result.Length <= 1)
             return;
 
-        System.Random random = new System.Random();
-
-        // Each pass swaps a random slot with slot 0, which is not a uniform shuffle.
+        // Each pass swaps slot i with a random slot from i on, so every order is equally likely.
         for (int i = 0; i < result.Length - 1; ++i)
         {
 
-            length = random.Next(0, result.Length);
-            T temp = result[0];
-            result[0] = result[length];
+            length = UnityEngine.Random.Range(i, result.Length);
+            T temp = result[i];
+            result[i] = result[length];
             result[length] = temp;
 
         }
@@ -734,14 +730,12 @@ public class CommonFunction : MonoBehaviour {
         if (result.Count <= 1)
             return;
 
-        System.Random random = new System.Random();
-
         for (int i = 0; i < result.Count - 1; ++i)
         {
 
-            length = random.Next(0, result.Count);
-            int temp = result[0];
-            result[0] = result[length];
+            length = UnityEngine.Random.Range(i, result.Count);
+            int temp = result[i];
+            result[i] = result[length];
             result[length] = temp;
 
         }
@@ -754,16 +748,12 @@ public class CommonFunction : MonoBehaviour {
         if (result.Count <= 1)
             return;
 
-        System.Random random = new System.Random();
-
         for (int i = 0; i < result.Count - 1; ++i)
         {
 
-            // The lower bound is 1, so slot 0 is never swapped with itself. This differs from the
-            // int overload.
-            length = random.Next(1, result.Count);
-            T temp = result[0];
-            result[0] = result[length];
+            length = UnityEngine.Random.Range(i, result.Count);
+            T temp = result[i];
+            result[i] = result[length];
             result[length] = temp;
 
         }

@@ -104,8 +104,8 @@ public class CommonFunctionTests
         }
 
         List<int> list = new List<int> { 7, 8 };
-        Assert.Equal("L[0] =\n7L[1] =\n8********************************\n", CommonFunction.ListDataToString(list, "L"));
-        Assert.Equal("L[1] =\n8********************************\n", CommonFunction.ListDataToString(list, "L", 1));
+        Assert.Equal("L[0] =\n7\nL[1] =\n8\n********************************\n", CommonFunction.ListDataToString(list, "L"));
+        Assert.Equal("L[1] =\n8\n********************************\n", CommonFunction.ListDataToString(list, "L", 1));
         Assert.Equal(string.Empty, CommonFunction.ListDataToString(new List<int>(), "L"));
         Assert.Equal(string.Empty, CommonFunction.ListDataToString(null, "L"));
     }
