@@ -22,8 +22,7 @@ public class CommonFunction : MonoBehaviour {
     public static TileData GetTileData(int score, EnumState.enumTileType type)
     {
 
-        TileData cTileData = new TileData(score, type);
-        return cTileData;
+        return new TileData(score, type);
     }
     /// <summary>
     /// Weighted pick. Each element's chance is its rate divided by the sum of all rates. Null or
@@ -83,9 +82,9 @@ public class CommonFunction : MonoBehaviour {
             return new AbstractTile();
         }
         int k = 0, l = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
-            for (int j = 0; j < 5; j++)
+            for (int j = 0; j < CommonConst.TILE_MAP_WITHD; j++)
             {
                 if (Tiles[i][j] == OriginTile)
                 {
@@ -116,7 +115,7 @@ public class CommonFunction : MonoBehaviour {
     }
     public static List<AbstractTile> CommonSearchRowOfTile(List<List<AbstractTile>> Tiles, AbstractTile Tile)
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -134,7 +133,7 @@ public class CommonFunction : MonoBehaviour {
     {
         List<AbstractTile> TilesColumn = new List<AbstractTile>();
         int Index = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -143,7 +142,7 @@ public class CommonFunction : MonoBehaviour {
             }
         }
 
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             TilesColumn.Add(Tiles[i][Index]);
         }
@@ -167,15 +166,14 @@ public class CommonFunction : MonoBehaviour {
     public static List<AbstractTile> CommonSearchFourCornerSide(List<List<AbstractTile>> Tiles, AbstractTile Tile)
     {
         List<AbstractTile> FourTiles = new List<AbstractTile>();
-        List<AbstractTile> FourTiles2 = new List<AbstractTile>();
-        FourTiles2 = FindUpAndDown(Tiles, Tile);
-        for (int i = 0; i < FourTiles2.Count; i++)
+        List<AbstractTile> UpAndDownTiles = FindUpAndDown(Tiles, Tile);
+        for (int i = 0; i < UpAndDownTiles.Count; i++)
         {
-            for (int j = 0; j < 7; j++)
+            for (int j = 0; j < CommonConst.TILE_MAP_HEIGHT; j++)
             {
-                if (Tiles[j].Contains(FourTiles2[i]))
+                if (Tiles[j].Contains(UpAndDownTiles[i]))
                 {
-                    FourTiles.AddRange(FindLeftAndRight(Tiles, FourTiles2[i]));
+                    FourTiles.AddRange(FindLeftAndRight(Tiles, UpAndDownTiles[i]));
                 }
             }
         }
@@ -190,7 +188,7 @@ public class CommonFunction : MonoBehaviour {
         List<T> FourTiles = new List<T>();
         int Index = 0;
         int IndexRow = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -217,7 +215,7 @@ public class CommonFunction : MonoBehaviour {
         List<T> FourTiles = new List<T>();
         int Index = 0;
         int IndexRow = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -226,7 +224,7 @@ public class CommonFunction : MonoBehaviour {
                 break;
             }
         }
-        for (int j = 0; j < 7; j++)
+        for (int j = 0; j < CommonConst.TILE_MAP_HEIGHT; j++)
         {
             if (Mathf.Abs(j - IndexRow) == 1)
             {
@@ -246,7 +244,7 @@ public class CommonFunction : MonoBehaviour {
         T temp = null;
         int Index = 0;
         int IndexRow = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -255,7 +253,7 @@ public class CommonFunction : MonoBehaviour {
                 break;
             }
         }
-        for (int j = 0; j < 7; j++)
+        for (int j = 0; j < CommonConst.TILE_MAP_HEIGHT; j++)
         {
             if ((IndexRow - j) == -1)
             {
@@ -273,7 +271,7 @@ public class CommonFunction : MonoBehaviour {
         T temp = null;
         int Index = 0;
         int IndexRow = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -282,7 +280,7 @@ public class CommonFunction : MonoBehaviour {
                 break;
             }
         }
-        for (int j = 0; j < 7; j++)
+        for (int j = 0; j < CommonConst.TILE_MAP_HEIGHT; j++)
         {
             if ((IndexRow - j) == 1)
             {
@@ -300,7 +298,7 @@ public class CommonFunction : MonoBehaviour {
         T temp = null;
         int Index = 0;
         int IndexRow = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -327,7 +325,7 @@ public class CommonFunction : MonoBehaviour {
         T temp = null;
         int Index = 0;
         int IndexRow = 0;
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             if (Tiles[i].Contains(Tile))
             {
@@ -486,8 +484,8 @@ public class CommonFunction : MonoBehaviour {
     /// </summary>
     public static T RetrieveEnum<T>(System.Enum value)
     {
-        System.Type system = value.GetType();
-        FieldInfo field = system.GetField(value.ToString());
+        System.Type enumType = value.GetType();
+        FieldInfo field = enumType.GetField(value.ToString());
         // GetField returns null for a value that is not a single named member, such as combined
         // flags, and this line then throws. Use GetAttribute for that case.
         T[] att = field.GetCustomAttributes(typeof(T), false) as T[];
@@ -513,8 +511,7 @@ public class CommonFunction : MonoBehaviour {
     {
         // Only the part after the last '_' is parsed. A name with no '_' parses the whole string.
         string[] values = name.Split('_');
-        bool result = int.TryParse(values[values.Length - 1], out id);
-        return result;
+        return int.TryParse(values[values.Length - 1], out id);
     }
     #endregion
     #region Log
@@ -580,8 +577,8 @@ public class CommonFunction : MonoBehaviour {
     public static bool GetAttribute<T>(System.Enum value, out T outAttr) where T : System.Attribute
     {
         outAttr = null;
-        System.Type system = value.GetType();
-        FieldInfo field = system.GetField(value.ToString());
+        System.Type enumType = value.GetType();
+        FieldInfo field = enumType.GetField(value.ToString());
         if (field != null)
         {
             T[] att = field.GetCustomAttributes(typeof(T), false) as T[];
@@ -668,8 +665,8 @@ public class CommonFunction : MonoBehaviour {
         // through FXCamera, and z is flattened to 0.
         Camera UiCam = GameObject.Find(UICamPath).GetComponent<Camera>();
         Camera FxCam = GameObject.Find("FXCamera").GetComponent<Camera>();
-        Vector3 ScreenPosition = UiCam.GetComponent<Camera>().WorldToScreenPoint(transpos);
-        ScreenPosition = FxCam.GetComponent<Camera>().ScreenToWorldPoint(ScreenPosition);
+        Vector3 ScreenPosition = UiCam.WorldToScreenPoint(transpos);
+        ScreenPosition = FxCam.ScreenToWorldPoint(ScreenPosition);
         ScreenPosition.z = 0;
         return ScreenPosition;
     }
@@ -706,7 +703,7 @@ public class CommonFunction : MonoBehaviour {
 
     public static void randArray<T>(ref T[] result)
     {
-        int length = 0;
+        int swapIndex = 0;
         if (result.Length <= 1)
             return;
 
@@ -714,10 +711,10 @@ public class CommonFunction : MonoBehaviour {
         for (int i = 0; i < result.Length - 1; ++i)
         {
 
-            length = UnityEngine.Random.Range(i, result.Length);
+            swapIndex = UnityEngine.Random.Range(i, result.Length);
             T temp = result[i];
-            result[i] = result[length];
-            result[length] = temp;
+            result[i] = result[swapIndex];
+            result[swapIndex] = temp;
 
         }
 
@@ -726,17 +723,17 @@ public class CommonFunction : MonoBehaviour {
 
     public static void randList(ref List<int> result)
     {
-        int length = 0;
+        int swapIndex = 0;
         if (result.Count <= 1)
             return;
 
         for (int i = 0; i < result.Count - 1; ++i)
         {
 
-            length = UnityEngine.Random.Range(i, result.Count);
+            swapIndex = UnityEngine.Random.Range(i, result.Count);
             int temp = result[i];
-            result[i] = result[length];
-            result[length] = temp;
+            result[i] = result[swapIndex];
+            result[swapIndex] = temp;
 
         }
 
@@ -744,17 +741,17 @@ public class CommonFunction : MonoBehaviour {
 
     public static void randList<T>(ref List<T> result)
     {
-        int length = 0;
+        int swapIndex = 0;
         if (result.Count <= 1)
             return;
 
         for (int i = 0; i < result.Count - 1; ++i)
         {
 
-            length = UnityEngine.Random.Range(i, result.Count);
+            swapIndex = UnityEngine.Random.Range(i, result.Count);
             T temp = result[i];
-            result[i] = result[length];
-            result[length] = temp;
+            result[i] = result[swapIndex];
+            result[swapIndex] = temp;
 
         }
 
@@ -784,19 +781,19 @@ public class CommonFunction : MonoBehaviour {
     public static byte[,] ParseMapInfo(string value)
     {
         //每行資料之間用@分開
-        string[] cols = value.Split('@');
+        string[] rows = value.Split('@');
         //獲取行數
-        int rowCount = cols.Length - 1;
+        int rowCount = rows.Length - 1;
         //獲取列數
-        int columnCount = cols[0].Split(',').Length - 1;
+        int columnCount = rows[0].Split(',').Length - 1;
         byte[,] resault = new byte[rowCount, columnCount];
         for (int i = 0; i < rowCount; i++)
         {
             //每行內資料之間用,分開
-            string[] rows = cols[i].Split(',');
-            for (int j = 0; j < rows.Length - 1; j++)
+            string[] cells = rows[i].Split(',');
+            for (int j = 0; j < cells.Length - 1; j++)
             {
-                resault[i, j] = byte.Parse(rows[j]);
+                resault[i, j] = byte.Parse(cells[j]);
             }
         }
         return resault;

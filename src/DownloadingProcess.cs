@@ -329,8 +329,6 @@ public class DownloadingProcess
     {
         get
         {
-            EnumResourceConfig store = this._info.Type.RetrieveEnum<EnumResourceConfig>();
-
             string tmpName = this._info.FileName;
 
             CommonFunction.RetrieveFileNameWithExt(this._info.Type, ref tmpName);

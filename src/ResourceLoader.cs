@@ -166,25 +166,25 @@ public class ResourceLoader
         string path_info = "http://" + FileHostAddress + "/chess/update_info.xml";
         const string info_FileName = "update_info.xml";
 
-        string text2 = string.Empty;
+        string updateInfoText = string.Empty;
 
         CommonFunction.DebugMsg(string.Format("自 " + path_info + " 下載資料表清單", path_info));
 
-        WWW com2 = new WWW(path_info);
-        yield return com2;
+        WWW updateInfoRequest = new WWW(path_info);
+        yield return updateInfoRequest;
 
-        if (!string.IsNullOrEmpty(com2.error))
+        if (!string.IsNullOrEmpty(updateInfoRequest.error))
         {
-            CommonFunction.DebugError("Download failed: " + path_info + " " + com2.error);
-            com2.Dispose();
+            CommonFunction.DebugError("Download failed: " + path_info + " " + updateInfoRequest.error);
+            updateInfoRequest.Dispose();
             yield break;
         }
 
-        text2 = com2.text;
-        com2.Dispose();
-        com2 = null;
+        updateInfoText = updateInfoRequest.text;
+        updateInfoRequest.Dispose();
+        updateInfoRequest = null;
 
-        UpdateFileInfoList UpdateInfoList = DataUtility.DeserializeObject<UpdateFileInfoList>(text2);
+        UpdateFileInfoList UpdateInfoList = DataUtility.DeserializeObject<UpdateFileInfoList>(updateInfoText);
 
         CommonFunction.DebugMsg(" 更新檔案列表下載完畢 " );
 
@@ -196,7 +196,7 @@ public class ResourceLoader
             CommonFunction.DebugMsg("初次遊戲 建立update_info清單");
             StreamWriter fileWriter = null;
             fileWriter = File.CreateText(fileName);
-            fileWriter.WriteLine(text2);
+            fileWriter.WriteLine(updateInfoText);
             fileWriter.Close();
 
             this.IsUpdateInfoReady = false;
@@ -261,7 +261,7 @@ public class ResourceLoader
                 CommonFunction.DebugMsg ("偵測到更新  寫入update_info.xml " );
                 StreamWriter fileWriter = null;
                 fileWriter = File.CreateText(fileName);                 // file in Hard disk
-                fileWriter.WriteLine(text2);
+                fileWriter.WriteLine(updateInfoText);
                 fileWriter.Close();
                 this.IsUpdateInfoReady = false;
             }
