@@ -28,7 +28,7 @@ public class AbstractStage : IStage
     {
         this.MapData = Tiles;
         Level = 1;
-        GameLastTime = 60f;
+        GameLastTime = CommonConst.GAME_STAGE_TOTAL_TIME;
         GarbageThrowSecond = 25f;
         TotalRound = 0;
         GarbageThrowTime = GarbageThrowSecond;
@@ -58,7 +58,7 @@ public class AbstractStage : IStage
         set
         {
             // Clamped to 0 to 60, so subtracting past zero stops at 0 instead of going negative.
-            _GameLastTime = Mathf.Clamp(value, 0f, 60f);
+            _GameLastTime = Mathf.Clamp(value, 0f, CommonConst.GAME_STAGE_TOTAL_TIME);
         }
     }
     public float GarbageThrowTime

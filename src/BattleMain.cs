@@ -105,7 +105,7 @@ public class BattleMain : MonoBehaviour
         Inst.ThrowGarbageState = EnumState.enumThrowGarbageState.CountSecond;
         Penguin = _BattleData.Penguin;
         ColumnScore = new List<int>();
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             ColumnScore.Add(0);
         }
@@ -119,12 +119,12 @@ public class BattleMain : MonoBehaviour
         Tiles = new List<List<AbstractTile>>();
         // Builds seven row lists, each filled with five tiles by TakeTileNewRow, so Tiles is
         // indexed [row][column] and matches TILE_MAP_HEIGHT by TILE_MAP_WITHD.
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             Tiles.Add(new List<AbstractTile>());
         }
 
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             Tiles[i].AddRange(TakeTileNewRow());
         }
@@ -133,7 +133,7 @@ public class BattleMain : MonoBehaviour
         PlankCollection.Add(TakePlank());
         PlankCollection.Add(TakePlank());
         EnemyCollection = new List<AbstractEnemy>();
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.GAME_ENEMY_TOTAL; i++)
         {
             EnemyCollection.Add(new AbstractEnemy());
         }
@@ -264,7 +264,7 @@ public class BattleMain : MonoBehaviour
         List<EnumState.enumTileType> TypeList = new List<EnumState.enumTileType>();
         // Five types drawn at 85/15 Normal/Garbage odds. Once a row has three garbage tiles, the
         // rest are filled with Normal, so a row never holds more than three.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_WITHD; i++)
         {
             TypeList.Add(CommonFunction.CommonGetRandomOne(PossibleList, PossibleListRate));
             if (TypeList.FindAll(x =>
@@ -278,7 +278,7 @@ public class BattleMain : MonoBehaviour
             {
                 // With the third garbage tile at i = 2, this adds 5 - 2 - 1 = 2 normal tiles,
                 // which keeps the row at five.
-                for (int j = 0; j < 5 - i - 1; j++)
+                for (int j = 0; j < CommonConst.TILE_MAP_WITHD - i - 1; j++)
                 {
                     TypeList.Add(EnumState.enumTileType.Normal);
                 }
@@ -376,9 +376,8 @@ public class BattleMain : MonoBehaviour
     {
         // The penguin's plank list holds type names that Type.GetType must resolve, and each needs
         // a parameterless constructor.
-        Type SomeType = Type.GetType(Penguin.TakePlank()[UnityEngine.Random.Range(0, Penguin.TakePlank().Count)]);
-        object OBJ = Activator.CreateInstance(SomeType);
-        return Activator.CreateInstance(SomeType) as AbstractPlank;
+        Type plankType = Type.GetType(Penguin.TakePlank()[UnityEngine.Random.Range(0, Penguin.TakePlank().Count)]);
+        return Activator.CreateInstance(plankType) as AbstractPlank;
     }
 
     /// <summary>
@@ -458,7 +457,7 @@ public class BattleMain : MonoBehaviour
     public IEnumerator DeleteLineNormal()
     {
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice plus");
-        var FX = ParticlePool.Inst.LoadParticle(9);
+        ParticlePool.Inst.LoadParticle(9);
         CancelTileColumn(0);
         Tiles.Add(TakeTileNewRow());
         ResetTileCoordinate(true);
@@ -469,7 +468,7 @@ public class BattleMain : MonoBehaviour
     public IEnumerator DeleteLineEnd()
     {
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice plus");
-        var FX = ParticlePool.Inst.LoadParticle(9);
+        ParticlePool.Inst.LoadParticle(9);
         CancelTileColumn(0);
         Tiles.Add(TakeTileNewRow());
         ResetTileCoordinate(true);

@@ -137,7 +137,7 @@ public class GameMain : MonoBehaviour
         //主要戰鬥UI
         yield return _UIMain_Battle = NGUITools.AddChild(_UIRoot, Resources.Load("Prefab/BattleMain") as GameObject);
         _UIMain_Battle.name = "BattleMain";
-        NGUITools.SetLayer(_UIMain_Battle, 17);
+        NGUITools.SetLayer(_UIMain_Battle, CommonConst.CAMERA_LAYER_UI2);
         _UIMain_Battle.SetActive(false);
        
         //載入通用UI
@@ -147,17 +147,17 @@ public class GameMain : MonoBehaviour
         yield return _UI001_Login = NGUITools.AddChild(_UIRoot, Resources.Load("UI/UI001_Login") as GameObject);
         _UI001_Login.name = "UI001_Login";
         _UI001_Login.SetActive(false);
-        NGUITools.SetLayer(_UI001_Login, 20);
+        NGUITools.SetLayer(_UI001_Login, CommonConst.CAMERA_LAYER_UI1);
         //戰鬥TileUI
         yield return _UI003_Battle = NGUITools.AddChild(_UIRoot, Resources.Load("UI/UI003_Battle") as GameObject);
         _UI003_Battle.name = "UI003_Battle";
         _UI003_Battle.SetActive(false);
-        _UI003_Battle.layer = 20;
+        _UI003_Battle.layer = CommonConst.CAMERA_LAYER_UI1;
         //戰鬥背景UI
         yield return _UI004_BattleBg = NGUITools.AddChild(_UIRoot, Resources.Load("UI/UI004_BattleBg") as GameObject);
         _UI004_BattleBg.name = "UI004_BattleBg";
         _UI004_BattleBg.SetActive(false);
-        NGUITools.SetLayer(_UI004_BattleBg, 10);
+        NGUITools.SetLayer(_UI004_BattleBg, CommonConst.CAMERA_LAYER_UIBG);
 
         // Login UI is shown only after every prefab exists, because ShowUI touches all of the
         // references.
@@ -211,7 +211,7 @@ public class GameMain : MonoBehaviour
         saveData.PenguinOpenList.Add(false);
         saveData.PenguinOpenList.Add(false);
         saveData.PenguinOpenList.Add(false);
-        saveData.Energy = 10;
+        saveData.Energy = CommonConst.ENERGY_LIMIT;
         saveData.EnergyLessPointTime = 0;
         saveData.EnergyRecoverFullTime = 0;
         saveData.EnergyOffLineTime = 0;
@@ -335,9 +335,9 @@ public class GameMain : MonoBehaviour
     {
         // Zero, or any amount that reaches the cap of 10, refills energy and resets all the
         // recovery timers to now.
-        if (recoverEnergy == 0 || saveData.Energy + recoverEnergy >= 10)
+        if (recoverEnergy == 0 || saveData.Energy + recoverEnergy >= CommonConst.ENERGY_LIMIT)
         {
-            saveData.Energy = 10;
+            saveData.Energy = CommonConst.ENERGY_LIMIT;
             long ticksNow = System.DateTime.Now.Ticks;
             saveData.EnergyLessPointTime = 0;
             saveData.EnergyRecoverFullTime = ticksNow;
@@ -354,15 +354,15 @@ public class GameMain : MonoBehaviour
     {
         // Recovery timing starts only when spending from full energy; spending below full keeps
         // the existing timer.
-        if (saveData.Energy == 10)
+        if (saveData.Energy == CommonConst.ENERGY_LIMIT)
         {
             saveData.EnergyLessPointTime = System.DateTime.Now.Ticks;
         }
         // Every point spent adds 20 minutes to the full-recovery time, counting from now if that
         // time has already passed. Example: spending 2 times from full gives now + 40 min.
         if (saveData.EnergyRecoverFullTime <= System.DateTime.Now.Ticks)
-            saveData.EnergyRecoverFullTime = System.DateTime.Now.Ticks + (long)TimeSpan.TicksPerMinute * 20 * value;
-        else saveData.EnergyRecoverFullTime += (long)TimeSpan.TicksPerMinute * 20 * value;
+            saveData.EnergyRecoverFullTime = System.DateTime.Now.Ticks + CommonConst.RECOVER_ENERGY_TIME * value;
+        else saveData.EnergyRecoverFullTime += CommonConst.RECOVER_ENERGY_TIME * value;
         saveData.Energy -= value;
         GameMain.Inst.Save();
     }
@@ -374,27 +374,26 @@ public class GameMain : MonoBehaviour
             return string.Empty;
         }
         // Only minutes and seconds are shown; a 20-minute span never reaches hours.
-        int i = EnergyRecoverTimeSpan.Minutes;
-        return i.ToString("00") + " : " + EnergyRecoverTimeSpan.Seconds.ToString("00");
+        return EnergyRecoverTimeSpan.Minutes.ToString("00") + " : " + EnergyRecoverTimeSpan.Seconds.ToString("00");
     }
 
     private void LateUpdate()
     {
-        if (saveData.Energy < 10)
+        if (saveData.Energy < CommonConst.ENERGY_LIMIT)
         {
-            long recoverTargetTime = saveData.EnergyLessPointTime + (long)TimeSpan.TicksPerMinute * 20;
+            long recoverTargetTime = saveData.EnergyLessPointTime + CommonConst.RECOVER_ENERGY_TIME;
             // Remaining time is the last recovery point plus 20 minutes, minus now.
-            long nowTicks = recoverTargetTime - System.DateTime.Now.Ticks;
-            EnergyRecoverTimeSpan = new TimeSpan(nowTicks);
-            if (nowTicks < 0)
+            long remainingTicks = recoverTargetTime - System.DateTime.Now.Ticks;
+            EnergyRecoverTimeSpan = new TimeSpan(remainingTicks);
+            if (remainingTicks < 0)
             {
                 // Advances by exactly 20 minutes rather than to now, so time spent offline
                 // recovers one point per frame until caught up.
-                saveData.EnergyLessPointTime = saveData.EnergyLessPointTime + (long)TimeSpan.TicksPerMinute * 20;
+                saveData.EnergyLessPointTime = saveData.EnergyLessPointTime + CommonConst.RECOVER_ENERGY_TIME;
                 EnergyAdd(1);
                 // EnergyAdd already zeroes the span when energy is full; this repeats it once
                 // energy reaches 10.
-                if (saveData.Energy >= 10)
+                if (saveData.Energy >= CommonConst.ENERGY_LIMIT)
                 {
                     EnergyRecoverTimeSpan = TimeSpan.Zero;
                 }
@@ -519,7 +518,6 @@ public class GameMain : MonoBehaviour
     {
         if (pause)
         {
-            DateTime date = new DateTime(saveData.EnergyRecoverFullTime);
             CorutineInstance.NotificationMessage(" ", DataTableManager.GetTableString(4021), new DateTime(saveData.EnergyRecoverFullTime));
             // Schedules one alert for the full-energy time and one for 20:00 today, which may
             // already be in the past.

@@ -51,7 +51,7 @@ public class NormalStage : AbstractStage
         GarbageOfRow = new List<int>();
 
         // Assumes MapData and ColumnScore both hold at least seven columns.
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < CommonConst.TILE_MAP_HEIGHT; i++)
         {
             int RowScore = 0;
             int GarbageAmount = 0;
@@ -164,7 +164,7 @@ public class NormalStage : AbstractStage
         {
             // Spawns only on nonzero multiples of 7, into a random empty slot. At Level 1 nothing
             // spawns.
-            if(TotalRound != 0 && TotalRound % 7 == 0)
+            if(TotalRound != 0 && TotalRound % CommonConst.GAME_ENEMY_APPEARROUND == 0)
             {
                 int EnemyIndex = EnemyIndexs[UnityEngine.Random.Range(0, EnemyIndexs.Count)];
                 AbstractEnemy EnemyTake = null;

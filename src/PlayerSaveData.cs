@@ -21,10 +21,10 @@ public class PlayerSaveData
     /// Item counts are capped at 99 and energy at 10; larger values are clamped, but negative
     /// values are stored as given.
     /// </summary>
-    public int DoubleFish { get{ return _DoubleFish; } set { if (value <= 99) { _DoubleFish = value; } else{_DoubleFish = 99;} } }
-	public int Broom { get{ return _Broom; } set { if (value <= 99) { _Broom = value; } else{_Broom = 99;} } }
-	public int Whistle { get{ return _Whistle; } set { if (value <= 99) { _Whistle = value; } else{_Whistle = 99;} } }
-    public int Energy { get{ return _Energy; } set { if (value <= 10) { _Energy = value; } else { _Energy = 10; } } }
+    public int DoubleFish { get{ return _DoubleFish; } set { if (value <= CommonConst.GAME_SAVE_ITEM_LIMIT) { _DoubleFish = value; } else{_DoubleFish = CommonConst.GAME_SAVE_ITEM_LIMIT;} } }
+	public int Broom { get{ return _Broom; } set { if (value <= CommonConst.GAME_SAVE_ITEM_LIMIT) { _Broom = value; } else{_Broom = CommonConst.GAME_SAVE_ITEM_LIMIT;} } }
+	public int Whistle { get{ return _Whistle; } set { if (value <= CommonConst.GAME_SAVE_ITEM_LIMIT) { _Whistle = value; } else{_Whistle = CommonConst.GAME_SAVE_ITEM_LIMIT;} } }
+    public int Energy { get{ return _Energy; } set { if (value <= CommonConst.ENERGY_LIMIT) { _Energy = value; } else { _Energy = CommonConst.ENERGY_LIMIT; } } }
 
     #endregion
 
