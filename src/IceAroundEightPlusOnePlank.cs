@@ -31,7 +31,7 @@ public class IceAroundEightPlusOnePlank : IcePlank
 
         // Position of the centre tile in the list, or -1 when the search did not return it; the
         // distance worked out from it below is never used in this plank.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         // Declared outside the loop, so a tile that matches no branch reuses the particle number
         // of the tile before it, or 0 for the first tile.
         ushort _ParticleNumber = 0;
@@ -40,7 +40,7 @@ public class IceAroundEightPlusOnePlank : IcePlank
             AbstractTile ResultTile = EffectTiles[i];
             // Garbage tiles and the centre tile are left unchanged and score nothing.
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 // A plain tile is swapped for a fish tile in MapTiles, and ResultTile is pointed

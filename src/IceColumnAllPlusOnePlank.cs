@@ -27,7 +27,7 @@ public class IceColumnAllPlusOnePlank : IcePlank
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice plus");
 
         // Position of the selected tile in the column, used as the origin of the ripple delay.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
         for (int i = 0; i < EffectTiles.Count; i++)
         {
@@ -35,7 +35,7 @@ public class IceColumnAllPlusOnePlank : IcePlank
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
             // Cells further from the selected tile are shown later; a cell three rows away waits
             // 0.15 × 3 = 0.45 seconds.
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(
@@ -53,7 +53,7 @@ public class IceColumnAllPlusOnePlank : IcePlank
             else if (ResultTile is IceFishTile) _ParticleNumber = 1;
             // ResultTile is captured by the delegate, so the delayed refresh acts on the
             // replacement tile and not the one it replaced.
-            CorutineInstance.Inst.TimeWaitEventStart(0.15f * _OutArg ,
+            CorutineInstance.Inst.TimeWaitEventStart(CommonConst.TILE_ANIMATION_INTERVAL_TIME * DifferenceIndexs ,
                 delegate (int x)
                 {
                     // The tile can be gone before the delay ends; in that case the refresh is

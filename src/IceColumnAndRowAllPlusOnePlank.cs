@@ -33,8 +33,8 @@ public class IceColumnAndRowAllPlusOnePlank : IcePlank
         base.ExcutePlankEffect();
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice plus");
 
-        List<AbstractTile> _FiliterPartList1 = new List<AbstractTile>();
-        List<AbstractTile> _FiliterPartList2 = new List<AbstractTile>();
+        List<AbstractTile> _ColumnTiles = new List<AbstractTile>();
+        List<AbstractTile> _RowTiles = new List<AbstractTile>();
         // Index of the null marker. With a column of 5 the marker sits at 5, so the column is 0–4
         // and the row begins at 6.
         int _ArrySplit = EffectTiles.FindIndex(delegate (AbstractTile x)
@@ -42,20 +42,20 @@ public class IceColumnAndRowAllPlusOnePlank : IcePlank
             if (x == null) return true;
             else return false;
         });
-        _FiliterPartList1 = EffectTiles.GetRange(0, _ArrySplit);
+        _ColumnTiles = EffectTiles.GetRange(0, _ArrySplit);
         // Count − split − 1 takes everything after the marker, so the marker never reaches a loop.
-        _FiliterPartList2 = EffectTiles.GetRange(_ArrySplit + 1, EffectTiles.Count - _ArrySplit - 1);
+        _RowTiles = EffectTiles.GetRange(_ArrySplit + 1, EffectTiles.Count - _ArrySplit - 1);
 
         // Delay origin for the column: the selected tile's place in that column.
-        int _MyIndexInNudeList = _FiliterPartList1.IndexOf(AimSelectTile);
+        int OriginTileIndex = _ColumnTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
-        for (int i = 0; i < _FiliterPartList1.Count; i++)
+        for (int i = 0; i < _ColumnTiles.Count; i++)
         {
-            AbstractTile ResultTile = _FiliterPartList1[i];
+            AbstractTile ResultTile = _ColumnTiles[i];
             // The selected tile lies in both the column and the row, and it is skipped in both, so
             // it is never changed.
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(
@@ -72,7 +72,7 @@ public class IceColumnAndRowAllPlusOnePlank : IcePlank
             else if (ResultTile is FishTile) _ParticleNumber = 2;
             else if (ResultTile is IceFishTile) _ParticleNumber = 1;
             // The delay grows with distance from the selected tile, 0.15 s for each cell.
-            CorutineInstance.Inst.TimeWaitEventStart(0.15f * _OutArg,
+            CorutineInstance.Inst.TimeWaitEventStart(CommonConst.TILE_ANIMATION_INTERVAL_TIME * DifferenceIndexs,
                 delegate (int x)
                 {
                     if (ResultTile != null)
@@ -90,14 +90,14 @@ public class IceColumnAndRowAllPlusOnePlank : IcePlank
 
         // The row has its own origin, so the row ripple also starts at the selected tile and not
         // at the column's end.
-        _MyIndexInNudeList = _FiliterPartList2.IndexOf(AimSelectTile);
+        OriginTileIndex = _RowTiles.IndexOf(AimSelectTile);
         // The row loop uses the same rules as the column loop; a cell found by both searches would
         // be handled twice.
-        for (int i = 0; i < _FiliterPartList2.Count; i++)
+        for (int i = 0; i < _RowTiles.Count; i++)
         {
-            AbstractTile ResultTile = _FiliterPartList2[i];
+            AbstractTile ResultTile = _RowTiles[i];
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(
@@ -113,7 +113,7 @@ public class IceColumnAndRowAllPlusOnePlank : IcePlank
             }
             else if (ResultTile is FishTile) _ParticleNumber = 2;
             else if (ResultTile is IceFishTile) _ParticleNumber = 1;
-            CorutineInstance.Inst.TimeWaitEventStart(0.15f * _OutArg,
+            CorutineInstance.Inst.TimeWaitEventStart(CommonConst.TILE_ANIMATION_INTERVAL_TIME * DifferenceIndexs,
                 delegate (int x)
                 {
                     if (ResultTile != null)

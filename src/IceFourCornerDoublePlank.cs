@@ -28,13 +28,13 @@ public class IceFourCornerDoublePlank : IcePlank
         base.ExcutePlankEffect();
 
         // Not used by this plank; kept to match the other planks.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
         for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             // Plain and icy tiles only show particle 6; they keep their type and score nothing.
             if (ResultTile is NormalTile)
             {

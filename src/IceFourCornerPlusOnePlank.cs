@@ -28,13 +28,13 @@ public class IceFourCornerPlusOnePlank : IcePlank
         base.ExcutePlankEffect();
 
         // Always -1, so the distance below is never used.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
         for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(

@@ -28,13 +28,13 @@ public class IceFourSideDoublePlank : IcePlank
         base.ExcutePlankEffect();
 
         // Not used here; present only to match the other planks.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
         for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             // Plain and icy tiles get particle 6 only, with no score and no refresh.
             if (ResultTile is NormalTile)
             {

@@ -28,13 +28,13 @@ public class IceFourSidePlusOnePlank : IcePlank
         base.ExcutePlankEffect();
 
         // Always -1; the distance is never read in this plank.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
         for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(

@@ -15,18 +15,18 @@ public class IceLeftAndRightSidePlusOnePlank : IcePlank
         // Two columns, right first and then left: each side cell with the cells above and below
         // it, up to six.
         List<AbstractTile> _EffectTiles = new List<AbstractTile>();
-        AbstractTile _FindTile1 = CommonFunction.FindRightTile(MapTiles, AimSelectTile);
-        AbstractTile _FindTile2 = CommonFunction.FindLeftTile(MapTiles, AimSelectTile);
+        AbstractTile _RightTile = CommonFunction.FindRightTile(MapTiles, AimSelectTile);
+        AbstractTile _LeftTile = CommonFunction.FindLeftTile(MapTiles, AimSelectTile);
         // A missing right cell drops that whole column, but the left column is still searched.
-        if (_FindTile1 != null)
+        if (_RightTile != null)
         {
-            _EffectTiles.Add(_FindTile1);
-            _EffectTiles.AddRange(CommonFunction.FindUpAndDown(MapTiles, _FindTile1));
+            _EffectTiles.Add(_RightTile);
+            _EffectTiles.AddRange(CommonFunction.FindUpAndDown(MapTiles, _RightTile));
         }
-        if (_FindTile2 != null)
+        if (_LeftTile != null)
         {
-            _EffectTiles.Add(_FindTile2);
-            _EffectTiles.AddRange(CommonFunction.FindUpAndDown(MapTiles, _FindTile2));
+            _EffectTiles.Add(_LeftTile);
+            _EffectTiles.AddRange(CommonFunction.FindUpAndDown(MapTiles, _LeftTile));
         }
 
         return _EffectTiles;
@@ -42,13 +42,13 @@ public class IceLeftAndRightSidePlusOnePlank : IcePlank
         base.ExcutePlankEffect();
 
         // Always -1, because the selected tile is never added.
-        int _MyIndexInNudeList = EffectTiles.IndexOf(AimSelectTile);
+        int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
         ushort _ParticleNumber = 0;
         for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
             if (ResultTile is GarbageTile || ResultTile == AimSelectTile) continue;
-            int _OutArg = Mathf.Abs(_MyIndexInNudeList - i);
+            int DifferenceIndexs = Mathf.Abs(OriginTileIndex - i);
             if (ResultTile is NormalTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(

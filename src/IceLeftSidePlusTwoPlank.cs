@@ -31,7 +31,7 @@ public class IceLeftSidePlusTwoPlank : IcePlank
 		int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
 		
 	    //FX1 Process
-        ushort FxID = (ushort)0;
+        ushort FxID = 0;
 		for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
@@ -50,21 +50,21 @@ public class IceLeftSidePlusTwoPlank : IcePlank
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
                 ResultTile.SetTileActive(false);
 
-                FxID = (ushort)4;
+                FxID = 4;
             }
             else if (ResultTile is IceTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
 
-                FxID = (ushort)3;
+                FxID = 3;
             }
             else if (ResultTile is FishTile)
             {
-                FxID = (ushort)4;
+                FxID = 4;
             }
             else if (ResultTile is IceFishTile)
             {
-                FxID = (ushort)3;
+                FxID = 3;
             }
 
             // FxID keeps the value from the previous pass if a tile matches none of the four

@@ -10,7 +10,7 @@ public class IcePlank : MiddleIcePlank
     public override void ExcutePlankEffect()
     {
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice");
-        FXMotion IceMotion = ParticlePool.Inst.LoadParticle((ushort)0);
+        FXMotion IceMotion = ParticlePool.Inst.LoadParticle(0);
 
         if (IceMotion != null)
         {

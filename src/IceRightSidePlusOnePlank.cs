@@ -33,7 +33,7 @@ public class IceRightSidePlusOnePlank : IcePlank
 		int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
 		
 	    //FX1 Process
-        ushort FxID = (ushort)0;
+        ushort FxID = 0;
 		for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
@@ -52,21 +52,21 @@ public class IceRightSidePlusOnePlank : IcePlank
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
                 ResultTile.SetTileActive(false);
 
-                FxID = (ushort)2;
+                FxID = 2;
             }
             else if (ResultTile is IceTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
 
-                FxID = (ushort)1;
+                FxID = 1;
             }
             else if (ResultTile is FishTile)
             {
-                FxID = (ushort)2;
+                FxID = 2;
             }
             else if (ResultTile is IceFishTile)
             {
-                FxID = (ushort)1;
+                FxID = 1;
             }
 
             // FxID keeps the value from the previous pass if a tile matches none of the four

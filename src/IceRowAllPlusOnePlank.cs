@@ -9,9 +9,7 @@ public class IceRowAllPlusOnePlank : IcePlank
 {
     public override List<AbstractTile> SearchEffectTiles()
     {
-        List<AbstractTile> SearchReult = CommonFunction.CommonSearchRowOfTile(MapTiles, AimSelectTile);
-
-        return SearchReult;
+        return CommonFunction.CommonSearchRowOfTile(MapTiles, AimSelectTile);
     }
 
 	public override void ExcutePlankEffect()
@@ -25,7 +23,7 @@ public class IceRowAllPlusOnePlank : IcePlank
 		int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
 		
 	    //FX1 Process
-        ushort FxID = (ushort)0;
+        ushort FxID = 0;
 		for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
@@ -42,27 +40,27 @@ public class IceRowAllPlusOnePlank : IcePlank
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
                 ResultTile.SetTileActive(false);
 
-                FxID = (ushort)2;
+                FxID = 2;
             }
             else if (ResultTile is IceTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
 
-                FxID = (ushort)1;
+                FxID = 1;
             }
             else if (ResultTile is FishTile)
             {
-                FxID = (ushort)2;
+                FxID = 2;
             }
             else if (ResultTile is IceFishTile)
             {
-                FxID = (ushort)1;
+                FxID = 1;
             }
 
 			
 			// FxID is handed to the callback as its argument, because the loop variable changes
 			// before the delayed call runs.
-			CorutineInstance.Inst.TimeWaitEventStart(0.15f * DifferenceIndexs, delegate(int x)
+			CorutineInstance.Inst.TimeWaitEventStart(CommonConst.TILE_ANIMATION_INTERVAL_TIME * DifferenceIndexs, delegate(int x)
 			{
 				if (ResultTile != null)
                 {

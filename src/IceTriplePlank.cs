@@ -12,7 +12,7 @@ public class IceTriplePlank : IcePlank
 		SoundManager.Inst.PlaySFX("Sound/SFX/sfx_put ice");
 		if (AimSelectTile is FishTile)
         {
-            FXMotion TripleIceMotion = ParticlePool.Inst.LoadParticle((ushort)7);
+            FXMotion TripleIceMotion = ParticlePool.Inst.LoadParticle(7);
             if (TripleIceMotion != null)
                 TripleIceMotion.PlayNormal(AimSelectTile.transform.position);
         }

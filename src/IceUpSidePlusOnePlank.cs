@@ -33,7 +33,7 @@ public class IceUpSidePlusOnePlank : IcePlank
 		int OriginTileIndex = EffectTiles.IndexOf(AimSelectTile);
 		
 	    //FX1 Process
-        ushort FxID = (ushort)0;
+        ushort FxID = 0;
 		for (int i = 0; i < EffectTiles.Count; i++)
         {
             AbstractTile ResultTile = EffectTiles[i];
@@ -52,21 +52,21 @@ public class IceUpSidePlusOnePlank : IcePlank
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, FishTile>(MapTiles, ResultTile, ResultTile, ResultTile as FishTile);
                 ResultTile.SetTileActive(false);
 
-                FxID = (ushort)2;
+                FxID = 2;
             }
             else if (ResultTile is IceTile)
             {
                 ResultTile = CommonFunction.CommonReplaceTile<AbstractTile, IceFishTile>(MapTiles, ResultTile, ResultTile, ResultTile as IceFishTile);
 
-                FxID = (ushort)1;
+                FxID = 1;
             }
             else if (ResultTile is FishTile)
             {
-                FxID = (ushort)2;
+                FxID = 2;
             }
             else if (ResultTile is IceFishTile)
             {
-                FxID = (ushort)1;
+                FxID = 1;
             }
 
             FXMotion CurrentFXMotion = ParticlePool.Inst.LoadParticle(FxID);

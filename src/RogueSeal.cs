@@ -13,7 +13,7 @@ public class RogueSeal : AbstractEnemy
 	
 	public override void InitAppearRound()
 	{
-		this.AppearRound = 7;
+		this.AppearRound = CommonConst.GAME_ENEMY_APPEARROUND;
 	}
 	
 	public override int TakeCountdownRound ()
@@ -23,14 +23,14 @@ public class RogueSeal : AbstractEnemy
 	
 	public override void ExcuteAttack(List<List<AbstractTile>> Tiles)
 	{
-		int btm_Index = BattleMain.Inst.EnemyCollection.IndexOf(this);
+		int EnemyIndex = BattleMain.Inst.EnemyCollection.IndexOf(this);
 		List<AbstractTile> Fishs = new List<AbstractTile>();
 		
-		for(int ii = 0; ii < Tiles[btm_Index].Count; ++ii)
+		for(int ii = 0; ii < Tiles[EnemyIndex].Count; ++ii)
 		{
-			if (Tiles[btm_Index][ii] is FishTile || Tiles[btm_Index][ii] is IceFishTile)
+			if (Tiles[EnemyIndex][ii] is FishTile || Tiles[EnemyIndex][ii] is IceFishTile)
 			{
-				Fishs.Add(Tiles[btm_Index][ii]);
+				Fishs.Add(Tiles[EnemyIndex][ii]);
 			}
 		}
 		
@@ -38,15 +38,15 @@ public class RogueSeal : AbstractEnemy
 		{
 			SoundManager.Inst.PlaySFX("Sound/SFX/sfx_hunter3");
 
-            FXMotion rkonNowobj = ParticlePool.Inst.LoadParticle((ushort)22);
-            if (rkonNowobj != null)
+            FXMotion fx = ParticlePool.Inst.LoadParticle(22);
+            if (fx != null)
             {
-                rkonNowobj.PlayNormal(UI003_Battle.Inst.TakeMonsterPos(btm_Index));
+                fx.PlayNormal(UI003_Battle.Inst.TakeMonsterPos(EnemyIndex));
             }
 
 			for(int ii = 0; ii < Fishs.Count; ++ii)
 			{
-				AbstractTile wAbstractTile = Fishs[ii];
+				AbstractTile tile = Fishs[ii];
 				
 				CorutineInstance.Inst.TimeWaitEventStart(1.0f ,
 				                                         delegate(AbstractTile Tile) 
@@ -63,7 +63,7 @@ public class RogueSeal : AbstractEnemy
 					}
 					
 					Tile.ReviewUI();
-				}, wAbstractTile);
+				}, tile);
 			}
 
             CorutineInstance.Inst.TimeWaitEventStart(null, 1.5f, () => {

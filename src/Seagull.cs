@@ -13,7 +13,7 @@ public class Seagull : AbstractEnemy
 	
 	public override void InitAppearRound()
 	{
-		this.AppearRound = 7;
+		this.AppearRound = CommonConst.GAME_ENEMY_APPEARROUND;
 	}
 	
 	public override int TakeCountdownRound ()
@@ -23,42 +23,42 @@ public class Seagull : AbstractEnemy
 	
 	public override void ExcuteAttack(List<List<AbstractTile>> Tiles)
 	{
-		int btm_Index = BattleMain.Inst.EnemyCollection.IndexOf(this);
+		int EnemyIndex = BattleMain.Inst.EnemyCollection.IndexOf(this);
 		List<AbstractTile> Fishs = new List<AbstractTile>();
 		
-		for(int ii = 0; ii < Tiles[btm_Index].Count; ++ii)
+		for(int ii = 0; ii < Tiles[EnemyIndex].Count; ++ii)
 		{
-			if (Tiles[btm_Index][ii] is FishTile || Tiles[btm_Index][ii] is IceFishTile)
+			if (Tiles[EnemyIndex][ii] is FishTile || Tiles[EnemyIndex][ii] is IceFishTile)
 			{
-				Fishs.Add(Tiles[btm_Index][ii]);
+				Fishs.Add(Tiles[EnemyIndex][ii]);
 			}
 		}
 		
 		if (Fishs.Count > 0)
 		{
 			SoundManager.Inst.PlaySFX("Sound/SFX/sfx_hunter1");
-			AbstractTile wAbstractTile = Fishs[UnityEngine.Random.Range(0, Fishs.Count)];
+			AbstractTile TargetTile = Fishs[UnityEngine.Random.Range(0, Fishs.Count)];
 
-            FXMotion rkonNowobj = ParticlePool.Inst.LoadParticle((ushort)21);
-            if (rkonNowobj != null)
+            FXMotion fx = ParticlePool.Inst.LoadParticle(21);
+            if (fx != null)
             {
-                rkonNowobj.PlayNormal(wAbstractTile.transform.position);
+                fx.PlayNormal(TargetTile.transform.position);
             }
 			
 			CorutineInstance.Inst.TimeWaitEventStart(null, 0.7f, delegate() {
-                wAbstractTile.MinusScore(1);
+                TargetTile.MinusScore(1);
 
                 #region  打鳥後 會損魚球減少血量
-                if (wAbstractTile.TakeScore() <= 0 && wAbstractTile is FishTile)
+                if (TargetTile.TakeScore() <= 0 && TargetTile is FishTile)
                 {
-                    wAbstractTile = CommonFunction.CommonReplaceTile<AbstractTile, NormalTile>(Tiles, wAbstractTile, wAbstractTile, wAbstractTile as NormalTile);
+                    TargetTile = CommonFunction.CommonReplaceTile<AbstractTile, NormalTile>(Tiles, TargetTile, TargetTile, TargetTile as NormalTile);
                 }
-                else if (wAbstractTile.TakeScore() <= 0 && wAbstractTile is IceFishTile)
+                else if (TargetTile.TakeScore() <= 0 && TargetTile is IceFishTile)
                 {
-                    wAbstractTile = CommonFunction.CommonReplaceTile<AbstractTile, IceTile>(Tiles, wAbstractTile, wAbstractTile, wAbstractTile as IceTile);
+                    TargetTile = CommonFunction.CommonReplaceTile<AbstractTile, IceTile>(Tiles, TargetTile, TargetTile, TargetTile as IceTile);
                 }
 
-                wAbstractTile.ReviewUI();
+                TargetTile.ReviewUI();
                 #endregion
 			});
 

@@ -20,7 +20,7 @@ public class Seal : AbstractEnemy
 
     public override void InitAppearRound()
     {
-        AppearRound = 7;
+        AppearRound = CommonConst.GAME_ENEMY_APPEARROUND;
     }
 
     public override int TakeCountdownRound()
