@@ -84,7 +84,7 @@ public class UI001_Login : AbstractUI {
 		// One carousel entry is created per penguin. Each is named with its index, and
 		// PenguinTrans keeps the same order as PenguinCollection.
 		for (int i = 0; i < GameMain.Inst.PenguinCollection.Count; i++) {
-			Transform ins = (Transform)Instantiate(PenguinInstCopy);
+			Transform ins = Instantiate(PenguinInstCopy);
 			PenguinGrid.AddChild(ins);
 			ins.name = i.ToString();
 			PenguinTrans.Add(ins);
@@ -595,7 +595,7 @@ public class UI001_Login : AbstractUI {
 			} else if (data.RewardType == EnumState.enumAchievementRewardFlag.Pegnuin) {
 				// RewardPrams is used as the penguin index into PenguinOpenList. It must be within
 				// the list's range.
-				GameMain.saveData.PenguinOpenList[(int)data.RewardPrams] = true;
+				GameMain.saveData.PenguinOpenList[data.RewardPrams] = true;
 
 				// The reward icon is derived from the penguin index. For example, RewardPrams 3
 				// gives "icon_38".

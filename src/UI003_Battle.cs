@@ -183,7 +183,7 @@ public class UI003_Battle : AbstractUI
         // Expects value in 0..1. Width scales from 875, and the green and blue channels fade with
         // it, so the bar tints toward red as time runs out. For example, 0.5 gives width 437 and
         // colour (255, 127, 127).
-        GameTimeLineSprite.width = (int)(875f * value);
+        GameTimeLineSprite.width = (int)(CommonConst.GAME_STAGE_UI_TIMELINE_WIDTH * value);
         GameTimeLineSprite.color = new Color32(255, (byte)(255f * value), (byte)(255f * value), 255);
     }
     // 顯示一個敵人於戰場上
@@ -368,7 +368,7 @@ public class UI003_Battle : AbstractUI
         {
             if (PlankFx == null)
             {
-                PlankFx = ParticlePool.Inst.LoadParticle((byte)10);
+                PlankFx = ParticlePool.Inst.LoadParticle(10);
             }
 
             // 在 GameOver 狀態下 不再需要魔力融合
@@ -386,7 +386,7 @@ public class UI003_Battle : AbstractUI
         {
             if (PlankFx == null)
             {
-                PlankFx = ParticlePool.Inst.LoadParticle((byte)10);
+                PlankFx = ParticlePool.Inst.LoadParticle(10);
             }
             PlankFx.PlayNormal(PlankParticalPos);
             // 讓魔力融合魚消失
@@ -420,7 +420,7 @@ public class UI003_Battle : AbstractUI
             ThreePlankTween[i].ResetToBeginning();
             ThreePlankTween[i].PlayForward();
         }
-        FXMotion Fx = ParticlePool.Inst.LoadParticle((byte)11);
+        FXMotion Fx = ParticlePool.Inst.LoadParticle(11);
         if (Fx != null)
         {
             List<DestroySelf.DelDestorySelfEvent> DelEvent = new List<DestroySelf.DelDestorySelfEvent>();
@@ -631,7 +631,7 @@ public class UI003_Battle : AbstractUI
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_p0023");
         // The quit sequence waits 2 seconds so the transition effect can play before the battle is
         // torn down and the login screen is shown.
-        ParticlePool.Inst.LoadParticle((byte)23).gameObject.SetActive(true);
+        ParticlePool.Inst.LoadParticle(23).gameObject.SetActive(true);
         UI000_Common.Inst.OpenTransferPlank();
         CorutineInstance.Inst.TimeWaitEventStart(null, 2f, delegate
         {
@@ -811,7 +811,7 @@ public class UI003_Battle : AbstractUI
         UI000_Common.Inst.OpenTransferPlank();
         CloseAllBattlePartical();
         SoundManager.Inst.PlaySFX("Sound/SFX/sfx_p0023");
-        ParticlePool.Inst.LoadParticle((byte)23).gameObject.SetActive(true);
+        ParticlePool.Inst.LoadParticle(23).gameObject.SetActive(true);
 
         UI000_Common.Inst.OpenTransferPlank();
         CorutineInstance.Inst.TimeWaitEventStart(null, 2f, delegate
